@@ -1,0 +1,583 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Timers;
+using System.Windows.Forms;
+using AutoUpdaterDotNET;
+using GunnyClient.Config;
+using GunnyClient.Config.Class;
+using GunnyClient.frm;
+using GunnyClient.Properties;
+using Newtonsoft.Json;
+
+namespace GunnyClient.RALVOTO
+{
+    public partial class PlayGame11 : Form
+    {
+        private void ToggleMaximize(object sender, MouseEventArgs e)
+        {
+            if (base.WindowState == FormWindowState.Maximized)
+            {
+                base.WindowState = FormWindowState.Normal;
+                this.CenterToScreen();
+                return;
+            }
+            this.WindowState = FormWindowState.Maximized;
+            base.CenterToScreen();
+        }
+
+        private void ResetToLoginPanel(object sender, EventArgs e)
+        {
+            ClientConnect.ClientManager.Instance.beb();
+            ClientConnect.ClientManager.Instance.bbp = null;
+            if (!this.loginPanel.Visible)
+            {
+                try
+                {
+                    ClientConnect.ClientManager.bcz();
+                }
+                catch
+                {
+                }
+                loginPanel.Visible = true;
+                ServerButton2.Enabled = true;
+                ServerButton1.Enabled = true;
+                ServerButton8.Enabled = true;
+                ServerButton7.Enabled = true;
+                ServerButton6.Enabled = true;
+                ServerButton5.Enabled = true;
+                ServerButton4.Enabled = true;
+                ServerButton3.Enabled = true;
+                LoadServerList();
+                return;
+            }
+            this.loginPanel.Visible = false;
+        }
+
+        public void StartAutoUpdate()
+        {
+            if (ClientConnect.ClientManager.Instance.bbg != null)
+            {
+                try
+                {
+                    if (ClientConnect.formLogin.atg)
+                    {
+                        AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
+                        AutoUpdater.DownloadPath = StringDecoder.dma("ਰඓཎ");
+                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
+                        {
+                            if (!(defaultValue.Code == StringDecoder.dma("஑ฒ")))
+                            {
+                                continue;
+                            }
+                            string updateUrl = defaultValue.Value.ToString();
+                            AutoUpdater.Start(updateUrl);
+                        }
+                    }
+                }
+                catch
+                {
+                    ClientConnect.ClientManager.bcw();
+                }
+                return;
+            }
+            ClientConnect.ClientManager.bcw();
+        }
+
+        private void HandleUpdateAvailable(UpdateInfoEventArgs args)
+        {
+            Assembly assembly = Assembly.GetExecutingAssembly();
+            FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
+            string fileVersion = versionInfo.FileVersion;
+            bool updateAvailable = args.CurrentVersion != fileVersion && args.IsUpdateAvailable;
+            if (!updateAvailable)
+            {
+                return;
+            }
+            try
+            {
+                if (AutoUpdater.DownloadUpdate(args))
+                {
+                    string processName = Regex.Replace(assembly.ManifestModule.Name, StringDecoder.dma("෭"), string.Empty);
+                    Process[] processes = Process.GetProcessesByName(processName);
+                    for (int i = 0; i < processes.Length; i++)
+                    {
+                        processes[i].Kill();
+                    }
+                    Application.Exit();
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, ex.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+            string folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), StringDecoder.dma("බ"));
+            DeleteMatchingFolders(folder);
+            ClearLocalData(true);
+            base.Show();
+        }
+
+        private void OnServerSelected(object sender, EventArgs e)
+        {
+            if (ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].ServerId == 0)
+            {
+                ClientConnect.ClientManager.Instance.bec(StringDecoder.dma("ਸ඀"), 3000, true);
+                return;
+            }
+            if (ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].Offline)
+            {
+                try
+                {
+                    FormShow overlay = new FormShow();
+                    using (FormThongBao notice = new FormThongBao())
+                    {
+                        overlay.StartPosition = FormStartPosition.Manual;
+                        overlay.FormBorderStyle = FormBorderStyle.None;
+                        overlay.Opacity = 0.5;
+                        overlay.BackColor = Color.Black;
+                        overlay.Size = Size;
+                        overlay.Location = Location;
+                        overlay.ShowInTaskbar = false;
+                        notice.crx = ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].MaintenanceNotice;
+                        overlay.Show();
+                        notice.Owner = overlay;
+                        notice.Top = Top + (Height / 2 - notice.Height / 2);
+                        notice.Left = Left + (Width / 2 - notice.Width / 2);
+                        notice.ShowDialog();
+                        overlay.Dispose();
+                    }
+                }
+                catch
+                {
+                }
+                return;
+            }
+            int serverId = ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].ServerId;
+            if (serverId > 0)
+            {
+                ConnectToServer(serverId);
+            }
+        }
+
+        private void OnDefaultServerClick(object sender, EventArgs e)
+        {
+            ConnectToServer(defaultServerId);
+        }
+
+        private void OnAlternateServerClick(object sender, EventArgs e)
+        {
+            ConnectToServer(alternateServerId);
+        }
+
+        private void OnServer1Click(object sender, EventArgs e)
+        {
+            ConnectToServer(1);
+        }
+
+        private void OnServer2Click(object sender, EventArgs e)
+        {
+            ConnectToServer(2);
+        }
+
+        private void OnServer3Click(object sender, EventArgs e)
+        {
+            ConnectToServer(3);
+        }
+
+        private void OnServer4Click(object sender, EventArgs e)
+        {
+            ConnectToServer(4);
+        }
+
+        private void OnServer5Click(object sender, EventArgs e)
+        {
+            ConnectToServer(5);
+        }
+
+        private void OnServer6Click(object sender, EventArgs e)
+        {
+            ConnectToServer(6);
+        }
+
+        public void ConnectToCurrentServer()
+        {
+            PrepareServerLaunch(currentServerId);
+        }
+
+        private void ConnectToServer(int serverId)
+        {
+            PlayGame11.LaunchContext context = new PlayGame11.LaunchContext();
+            context.djr = serverId;
+            context.djs = this;
+            this.menuGradientPanel.Hide();
+            if (ClientConnect.ClientManager.Instance.bbg != null)
+            {
+                try
+                {
+                    if (ClientConnect.formLogin.atg)
+                    {
+                        AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
+                        AutoUpdater.DownloadPath = StringDecoder.dma("ਰඓཎ");
+                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
+                        {
+                            if (!(defaultValue.Code == StringDecoder.dma("஑ฒ")))
+                            {
+                                continue;
+                            }
+                            string updateUrl = defaultValue.Value.ToString();
+                            AutoUpdater.Start(updateUrl);
+                        }
+                    }
+                }
+                catch
+                {
+                    ClientConnect.ClientManager.bcw();
+                }
+            }
+            else
+            {
+                ClientConnect.ClientManager.bcw();
+            }
+            try
+            {
+                if (ClientConnect.ClientManager.Instance.bbd.Count != 0)
+                {
+                    List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.bbd;
+                    foreach (Config_ListServer server in servers)
+                    {
+                        if (context.djr != server.ServerId)
+                        {
+                            continue;
+                        }
+                        if (server.Offline)
+                        {
+                            try
+                            {
+                                FormShow overlay = new FormShow();
+                                using (FormThongBao notice = new FormThongBao())
+                                {
+                                    overlay.StartPosition = FormStartPosition.Manual;
+                                    overlay.FormBorderStyle = FormBorderStyle.None;
+                                    overlay.Opacity = 0.5;
+                                    overlay.BackColor = Color.Black;
+                                    overlay.Size = Size;
+                                    overlay.Location = Location;
+                                    overlay.ShowInTaskbar = false;
+                                    notice.crx = server.MaintenanceNotice;
+                                    overlay.Show();
+                                    notice.Owner = overlay;
+                                    notice.Top = Top + (Height / 2 - notice.Height / 2);
+                                    notice.Left = Left + (Width / 2 - notice.Width / 2);
+                                    notice.ShowDialog();
+                                    overlay.Dispose();
+                                    return;
+                                }
+                            }
+                            catch
+                            {
+                            }
+                            continue;
+                        }
+                        Console.WriteLine(StringDecoder.dma("ਯඩ") + server.RequestLink + StringDecoder.dma("ਰ"));
+                        string requestResult = string.Empty;
+                        if (!ClientConnect.ClientManager.bdb(server.ServerId, server.RequestLink, ref requestResult))
+                        {
+                            ClientConnect.ClientManager.Instance.beh(serverComboBox, requestResult, 1000, true);
+                            return;
+                        }
+                        try
+                        {
+                            if (context.djt == null)
+                            {
+                                context.djt = new ThreadStart(context.djv);
+                            }
+                            new Thread(context.djt).Start();
+                        }
+                        catch
+                        {
+                        }
+                        loginPanel.Visible = false;
+                        ClientConnect.ClientManager.Instance.bbp = requestResult;
+                        ClientConnect.ClientManager.Instance.bbr = context.djr;
+                        ServerButton8.Enabled = false;
+                        ServerButton7.Enabled = false;
+                        ServerButton6.Enabled = false;
+                        ServerButton5.Enabled = false;
+                        ServerButton4.Enabled = false;
+                        ServerButton3.Enabled = false;
+                        ServerButton2.Enabled = false;
+                        ServerButton1.Enabled = false;
+                        currentServerId = context.djr;
+                        try
+                        {
+                            if (context.dju == null)
+                            {
+                                context.dju = new ThreadStart(context.djw);
+                            }
+                            new Thread(context.dju).Start();
+                        }
+                        catch
+                        {
+                        }
+                        ConnectToCurrentServer();
+                        break;
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        private string FetchRemoteVersion()
+        {
+            string text = null;
+            using (WebClient webClient = new WebClient())
+            {
+                try
+                {
+                    WebRequest webRequest = WebRequest.Create(StringDecoder.dma("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණ࢚උ඘ி෵ේූ࢙ෘෲ෭ர௖ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
+                    WebResponse webResponse = webRequest.GetResponse();
+                    try
+                    {
+                        StreamReader streamReader = new StreamReader(webResponse.GetResponseStream());
+                        try
+                        {
+                            string text2 = streamReader.ReadToEnd();
+                            int num = text2.IndexOf(StringDecoder.dma("੆")) + 9;
+                            int num2 = text2.LastIndexOf(StringDecoder.dma("ળϨ"));
+                            text = text2.Substring(num, num2 - num);
+                        }
+                        finally
+                        {
+                            if (streamReader != null)
+                            {
+                                streamReader.Dispose();
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        if (webResponse != null)
+                        {
+                            webResponse.Dispose();
+                        }
+                    }
+                }
+                catch
+                {
+                    text = webClient.DownloadString(StringDecoder.dma("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණண௎ෝాූ๻ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
+                }
+            }
+            return text.Trim();
+        }
+
+        private void OnGameExited(object sender, EventArgs e)
+        {
+            try
+            {
+                base.Show();
+                if (gameProcess != null)
+                {
+                    gameProcess.Exited -= new EventHandler(OnGameExited);
+                    gameProcess.Close();
+                    gameProcess = null;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        public string BuildLaunchUrl(string flash)
+        {
+            string text = flash + StringDecoder.dma("ਯ෈භ෷");
+            string result;
+            for (; ; )
+            {
+                result = text;
+                break;
+            }
+            return result;
+        }
+
+        public string BuildSessionToken(string key, string config)
+        {
+            string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
+            string text2 = StringDecoder.dma("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.dma("ਜ") + key + StringDecoder.dma("ਜ") + text + random.Next(8312, 9000) + StringDecoder.dma("ਜ") + config;
+            string result;
+            for (; ; )
+            {
+                result = text2;
+                break;
+            }
+            return result;
+        }
+        public string BuildLaunchArguments(string key, string flash, string config)
+        {
+            Random random = new Random();
+            string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
+            string text2 = flash + StringDecoder.dma("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.dma("ਜ") + key + StringDecoder.dma("ਜ") + text + random.Next(8312, 9000) + StringDecoder.dma("ਜ") + config;
+            string text3 = text2;
+            string result;
+            for (; ; )
+            {
+                result = text3;
+                break;
+            }
+            return result;
+        }
+
+        private void PrepareServerLaunch(int serverId)
+        {
+            PlayGame11.launchServerId = serverId;
+            PlayGame11.launchUserName = ClientConnect.ClientManager.Instance.bba.UserName;
+            try
+            {
+                List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.bbd;
+                foreach (Config_ListServer current in servers)
+                {
+                    if (current.ServerId != serverId)
+                    {
+                        continue;
+                    }
+                    NickSuffix = current.Name.ToString();
+                    try
+                    {
+                        foreach (Config_Launcher_DefaultValue config_Launcher_DefaultValue in ClientConnect.ClientManager.Instance.bbg)
+                        {
+                            if (config_Launcher_DefaultValue.Code == StringDecoder.dma("஑ฒ") && bool.Parse(config_Launcher_DefaultValue.Value))
+                            {
+                                keepAliveTimer = new System.Timers.Timer(30000.0);
+                                keepAliveTimer.Elapsed += new ElapsedEventHandler(dis);
+                                keepAliveTimer.Start();
+                            }
+                        }
+                        flashLink = current.LinkFlash;
+                        configXml = current.Configxml;
+                        Console.WriteLine(StringDecoder.dma("ਯඩ") + current.RequestLink + StringDecoder.dma("ਰ"));
+                        try
+                        {
+                            launchUrl = BuildLaunchUrl(flashLink.ToString());
+                            sessionToken = BuildSessionToken(ClientConnect.ClientManager.Instance.bbp, configXml);
+                            launchArguments = BuildLaunchArguments(ClientConnect.ClientManager.Instance.bbp, flashLink.ToString(), configXml);
+                        }
+                        catch
+                        {
+                        }
+                        if (hideWindowToggle.Checked)
+                        {
+                            Hide();
+                            byte[] ico = GunnyClient.Properties.Resources.ico;
+                            BinaryWriter binaryWriter = null;
+                            try
+                            {
+                                binaryWriter = new BinaryWriter(System.IO.File.OpenWrite(Path.GetTempPath() + StringDecoder.dma("ਠඃ")));
+                                binaryWriter.Write(ico);
+                                binaryWriter.Flush();
+                                binaryWriter.Close();
+                            }
+                            catch
+                            {
+                            }
+                            ProcessStartInfo startInfo = new ProcessStartInfo(clientExecutablePath, StringDecoder.dma("ਤༀȄ") + launchArguments + StringDecoder.dma("ਤ"))
+                            {
+                                UseShellExecute = true
+                            };
+                            gameProcess = new Process();
+                            gameProcess.StartInfo = startInfo;
+                            gameProcess.EnableRaisingEvents = true;
+                            gameProcess.Exited += new EventHandler(OnGameExited);
+                            gameProcess.Start();
+                            if (gameProcess.WaitForInputIdle())
+                            {
+                                while (gameProcess.MainWindowHandle == IntPtr.Zero)
+                                {
+                                    Application.DoEvents();
+                                }
+                            }
+                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.bbe) != 0)
+                            {
+                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.bbe)
+                                {
+                                    CurrentNickName = nickName.NickName;
+                                    SetWindowText(gameProcess.MainWindowHandle, StringDecoder.dma("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.dma("ਜ") + nickName.NickName + StringDecoder.dma("ਜ") + NickSuffix);
+                                }
+                            }
+                            else
+                            {
+                                SetWindowText(gameProcess.MainWindowHandle, StringDecoder.dma("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.dma("ਜ") + CurrentNickName + StringDecoder.dma("ਜ") + NickSuffix);
+                            }
+                            gameProcess.WaitForExit();
+                            loginPanel.Visible = true;
+                            ServerButton8.Enabled = true;
+                            ServerButton7.Enabled = true;
+                            ServerButton6.Enabled = true;
+                            ServerButton5.Enabled = true;
+                            ServerButton4.Enabled = true;
+                            ServerButton3.Enabled = true;
+                            ServerButton2.Enabled = true;
+                            ServerButton1.Enabled = true;
+                            base.Show();
+                            keepAliveTimer.Stop();
+                            return;
+                        }
+                        try
+                        {
+                            Console.WriteLine(launchUrl);
+                            dgk(launchUrl, sessionToken);
+                            pageRefreshTimer = new System.Timers.Timer(1000.0);
+                            pageRefreshTimer.Elapsed += new ElapsedEventHandler(dir);
+                            pageRefreshTimer.Start();
+                            UpdateMoneyDisplay();
+                        }
+                        catch (Exception)
+                        {
+                            ServerButton8.Enabled = false;
+                            ServerButton7.Enabled = false;
+                            ServerButton6.Enabled = false;
+                            ServerButton5.Enabled = false;
+                            ServerButton4.Enabled = false;
+                            ServerButton3.Enabled = false;
+                            ServerButton2.Enabled = false;
+                            ServerButton1.Enabled = false;
+                            keepAliveTimer.Stop();
+                        }
+                        try
+                        {
+                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.bbe) != 0)
+                            {
+                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.bbe)
+                                {
+                                    CurrentNickName = nickName.NickName;
+                                    avatarBox.Image = RenderTextImage(StringDecoder.dma("਒") + nickName.NickName + StringDecoder.dma("ਜ") + NickSuffix, new Font(StringDecoder.dma("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
+                                }
+                            }
+                            else
+                            {
+                                avatarBox.Image = RenderTextImage(StringDecoder.dma("਒") + CurrentNickName + StringDecoder.dma("ਜ") + NickSuffix, new Font(StringDecoder.dma("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
+                            }
+                        }
+                        catch
+                        {
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        keepAliveTimer.Stop();
+                    }
+                }
+            }
+            catch
+            {
+            }
+        }
+    }
+}
