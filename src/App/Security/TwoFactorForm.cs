@@ -173,7 +173,6 @@ namespace App.Security
 				bool flag2 = tFA != "";
 				if (flag2)
 				{
-					tFA = tFA.Replace("", "").Replace("", "");
 					byte[] buffer = Convert.FromBase64String(tFA);
 					MemoryStream memoryStream = new MemoryStream(buffer);
 					try

@@ -8,13 +8,12 @@ using System.Windows.Forms;
 using System.Net.Http;
 using System.Threading;
 using System.Resources;
-using App.NativeInterop;
 
 namespace GunnyClient.RALVOTO {
     public partial class PlayGame11 : Form {
         private void HandleLogoutClick(object sender, EventArgs e) {
             ClientManager.Instance.beb();
-            DialogResult answer = MessageBox.Show(ConfigStrings.dma(""), ConfigStrings.dma(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult answer = MessageBox.Show(StringDecoder.dma(""), StringDecoder.dma(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             bool confirmed = answer == DialogResult.Yes;
             bool shouldLogout = confirmed;
             while (shouldLogout) {
@@ -33,14 +32,14 @@ namespace GunnyClient.RALVOTO {
                     break;
                 }
                 Close();
-                Process.Start(ConfigStrings.dma(""), ConfigStrings.dma(""));
-                Process.Start(ConfigStrings.dma(""), ConfigStrings.dma(""));
-                DirectoryInfo firstCache = new DirectoryInfo(installDirectory + ConfigStrings.dma(""));
-                DirectoryInfo secondCache = new DirectoryInfo(installDirectory + ConfigStrings.dma(""));
+                StartExternalProcess();
+                StartExternalProcess();
+                DirectoryInfo firstCache = new DirectoryInfo(installDirectory + StringDecoder.dma(""));
+                DirectoryInfo secondCache = new DirectoryInfo(installDirectory + StringDecoder.dma(""));
                 ClearDirectory(firstCache);
                 ClearDirectory(secondCache);
-                string firstFolder = installDirectory + ConfigStrings.dma("");
-                string secondFolder = installDirectory + ConfigStrings.dma("");
+                string firstFolder = installDirectory + StringDecoder.dma("");
+                string secondFolder = installDirectory + StringDecoder.dma("");
                 bool firstExists = Directory.Exists(firstFolder);
                 bool clearFirst = firstExists;
                 while (clearFirst) {
@@ -53,7 +52,7 @@ namespace GunnyClient.RALVOTO {
                     DeleteDirectoryContents(secondFolder);
                     break;
                 }
-                string appDataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ConfigStrings.dma(""));
+                string appDataFolder = Path.Combine(dataDirectory, StringDecoder.dma(""));
                 DeleteMatchingFolders(appDataFolder);
                 ClearLocalData(true);
                 RestartApplication(true);
@@ -122,11 +121,11 @@ namespace GunnyClient.RALVOTO {
         }
         private void DeleteMatchingFolders(string path) {
             try {
-                string serverId = ConfigStrings.dma("");
+                string serverId = StringDecoder.dma("");
                 using (List<GunnyClient.Config.Class.Config_Launcher_DefaultValue>.Enumerator enumerator = ClientManager.Instance.bbg.GetEnumerator()) {
                     while (enumerator.MoveNext()) {
                         var setting = enumerator.Current;
-                        bool isMatch = setting.Code == ConfigStrings.dma("");
+                        bool isMatch = setting.Code == StringDecoder.dma("");
                         bool useValue = isMatch;
                         while (useValue) {
                             serverId = setting.Value.ToString();
@@ -139,7 +138,7 @@ namespace GunnyClient.RALVOTO {
                 int index = 0;
                 while (index < candidates.Length) {
                     string folder = candidates[index];
-                    bool matches = folder.Contains(ConfigStrings.dma("") + serverId) || folder.Contains(ConfigStrings.dma(""));
+                    bool matches = folder.Contains(StringDecoder.dma("") + serverId) || folder.Contains(StringDecoder.dma(""));
                     if (matches) {
                         if (Directory.Exists(folder)) {
                             Directory.Delete(folder, true);
@@ -173,9 +172,9 @@ namespace GunnyClient.RALVOTO {
         public void ClearLocalData(bool clearAll = true) {
             try {
                 string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                string firstFolder = dataDirectory + ConfigStrings.dma("");
-                string secondFolder = dataDirectory + ConfigStrings.dma("");
-                string userFolder = appData + ConfigStrings.dma("") + formLogin.asy;
+                string firstFolder = dataDirectory + StringDecoder.dma("");
+                string secondFolder = dataDirectory + StringDecoder.dma("");
+                string userFolder = appData + StringDecoder.dma("") + formLogin.asy;
                 StartExternalProcess();
                 bool firstExists = Directory.Exists(firstFolder);
                 bool clearFirst = firstExists;
@@ -196,8 +195,8 @@ namespace GunnyClient.RALVOTO {
                     break;
                 }
                 try {
-                    File.Delete(appData + ConfigStrings.dma("") + formLogin.asy + ConfigStrings.dma(""));
-                    File.Delete(appData + formLogin.asy + ConfigStrings.dma(""));
+                    File.Delete(appData + StringDecoder.dma("") + formLogin.asy + StringDecoder.dma(""));
+                    File.Delete(appData + formLogin.asy + StringDecoder.dma(""));
                 } catch {
                 }
             } catch {
@@ -205,7 +204,7 @@ namespace GunnyClient.RALVOTO {
         }
         private void StartExternalProcess() {
             try {
-                Process.Start(ConfigStrings.dma(""), ConfigStrings.dma(""));
+                Process.Start(StringDecoder.dma(""), StringDecoder.dma(""));
             } catch {
             }
         }

@@ -118,7 +118,7 @@ namespace GunnyClient.RALVOTO
             {
                 MessageBox.Show(ex.Message, ex.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
-            string folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), StringDecoder.dma("බ"));
+            string folder = System.IO.Path.Combine(dataDirectory, StringDecoder.dma("බ"));
             DeleteMatchingFolders(folder);
             ClearLocalData(true);
             base.Show();

@@ -1,0 +1,31 @@
+using System.Linq;
+using ClientConnect;
+using GunnyClient.RALVOTO;
+using Xunit;
+
+namespace Tests
+{
+    public class ServerListTests
+    {
+        [Theory]
+        [InlineData(2, false, "S2 - Maintenance")]
+        [InlineData(9, false, "S3 - New")]
+        [InlineData(2, true, "S1 - Online")]
+        [InlineData(0, false, "S3 - New")]
+        public void LoadServerListPicksOneServer(int savedServerId, bool savedServerMissing, string expected)
+        {
+            PlayGame11 game = Launcher.SignIn();
+            ClientManager.Instance.bba.MoneyFrozen = savedServerId;
+            if (savedServerMissing)
+            {
+                ClientManager.Instance.bbd.RemoveAll(server => server.ServerId == savedServerId);
+            }
+
+            game.Call("LoadServerList");
+
+            Assert.Equal(new object[] { expected }, game.serverComboBox.Items.Cast<object>());
+            Assert.Equal(expected, ClientManager.Instance.bbf.Single().Name);
+            Assert.Equal(0, game.serverComboBox.SelectedIndex);
+        }
+    }
+}
