@@ -281,7 +281,7 @@ namespace GunnyClient.RALVOTO
             this.playButton.Location = new Point(410, 166);
             this.playButton.Size = new Size(90, 28);
             this.playButton.Text = "Play";
-            this.playButton.UseVisualStyleBackColor = true;
+            this.playButton.BackColor = Color.White;
             this.playButton.Click += new EventHandler(this.OnServerSelected);
             this.hideWindowToggle.ForeColor = Color.White;
             this.hideWindowToggle.Location = new Point(200, 200);

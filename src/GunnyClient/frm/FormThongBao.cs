@@ -27,6 +27,7 @@ namespace GunnyClient.frm
             this.ClientSize = new Size(400, 172);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.Manual;
             this.Controls.Add(this.noticeLabel);
             this.Controls.Add(this.closeButton);
         }
