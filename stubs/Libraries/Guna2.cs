@@ -35,7 +35,8 @@ namespace Guna.UI2.WinForms
         public Color BorderColor { get; set; }
         public int BorderRadius { get; set; }
         public int BorderThickness { get; set; }
-        public Color FillColor { get; set; } = Color.FromArgb(94, 148, 255);
+        private Color fillColor = Color.FromArgb(94, 148, 255);
+        public Color FillColor { get => fillColor; set { fillColor = value; Invalidate(); } }
         public ControlState CheckedState { get; } = new ControlState();
         public ControlState CustomImages { get; } = new ControlState();
         public ControlState HoverState { get; } = new ControlState();
