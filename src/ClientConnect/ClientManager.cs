@@ -144,7 +144,7 @@ namespace ClientConnect
         public void LoadAccount()
         {
             UserAccount account = Get<UserAccount>("account?user=" + Uri.EscapeDataString(this.bba.UserName));
-            if (account != null && this.bba != null)
+            if (account != null)
             {
                 this.bba = account;
             }

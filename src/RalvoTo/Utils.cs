@@ -15,9 +15,9 @@ namespace RalvoTo
                 return string.Empty;
             }
             int at = email.IndexOf('@');
-            int shown = at < 0 ? System.Math.Min(2, email.Length) : System.Math.Min(2, at);
-            int hidden = (at < 0 ? email.Length : at) - shown;
-            return email.Substring(0, shown) + new string('*', hidden) + (at < 0 ? string.Empty : email.Substring(at));
+            int nameLength = at < 0 ? email.Length : at;
+            int shown = System.Math.Min(2, nameLength);
+            return email.Substring(0, shown) + new string('*', nameLength - shown) + email.Substring(nameLength);
         }
 
         public static string MaskPhone(string phone, int visibleDigits, string mask)
