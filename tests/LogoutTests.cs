@@ -21,12 +21,21 @@ namespace Tests
             return folder;
         }
 
-        [Fact]
-        public void LogoutClearsOnlyTheLaunchersCacheAndShowsTheLoginAgain()
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void LogoutClearsOnlyTheLaunchersCacheAndShowsTheLoginAgain(bool cacheExists)
         {
             PlayGame11 game = Launcher.Play();
             string other = Fill(Path.Combine(AppData, "OtherProgram"));
-            Fill(game.installDirectory);
+            if (cacheExists)
+            {
+                Fill(game.installDirectory);
+            }
+            else
+            {
+                Directory.Delete(game.installDirectory, true);
+            }
             Fill(game.dataDirectory);
             formLogin again = null;
 
@@ -37,7 +46,8 @@ namespace Tests
 
             Assert.True(game.IsDisposed);
             Assert.Null(ClientManager.Instance.bba);
-            Assert.Empty(Directory.GetFileSystemEntries(game.installDirectory));
+            Assert.Equal(cacheExists, Directory.Exists(game.installDirectory));
+            Assert.Empty(cacheExists ? Directory.GetFileSystemEntries(game.installDirectory) : new string[0]);
             Assert.Empty(Directory.GetFileSystemEntries(game.dataDirectory));
             Assert.True(File.Exists(Path.Combine(other, "cache", "file.txt")));
         }

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ClientConnect;
+using GunnyClient.Config.Class;
 using GunnyClient.frm;
 using GunnyClient.RALVOTO;
 using Xunit;
@@ -82,6 +84,21 @@ namespace Tests
             Assert.Equal(30000.0, game.keepAliveTimer.Interval);
             game.Call("dis", game.keepAliveTimer, null);
             Assert.True(Launcher.Server.LastKeepAlive("player1") > DateTime.UtcNow.AddMinutes(-1));
+        }
+
+        [Fact]
+        public void UpdateAddressUnderTheSameSettingCodeStillPlays()
+        {
+            PlayGame11 game = Launcher.SignIn();
+            string feed = Path.GetTempFileName();
+            File.WriteAllText(feed, "<item><version>0.0.0.0</version><url></url></item>");
+            ClientManager.Instance.bbg = new[] { new Config_Launcher_DefaultValue { Code = "஑ฒ", Value = feed } }.ToList();
+
+            game.Call("OnServerSelected", game.playButton, EventArgs.Empty);
+
+            Assert.Equal(4, game.gameWindow.FlashProperty_ReadyState);
+            Assert.Null(game.keepAliveTimer);
+            File.Delete(feed);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System.Linq;
 using ClientConnect;
+using GunnyClient;
 using GunnyClient.RALVOTO;
 using Xunit;
 
@@ -12,13 +13,18 @@ namespace Tests
         [InlineData(9, false, "S3 - New")]
         [InlineData(2, true, "S1 - Online")]
         [InlineData(0, false, "S3 - New")]
-        public void LoadServerListPicksOneServer(int savedServerId, bool savedServerMissing, string expected)
+        [InlineData(7, false, "S7 - Saved", true)]
+        public void LoadServerListPicksOneServer(int savedServerId, bool savedServerMissing, string expected, bool savedServerListedFirst = false)
         {
             PlayGame11 game = Launcher.SignIn();
             ClientManager.Instance.bba.MoneyFrozen = savedServerId;
             if (savedServerMissing)
             {
                 ClientManager.Instance.bbd.RemoveAll(server => server.ServerId == savedServerId);
+            }
+            if (savedServerListedFirst)
+            {
+                ClientManager.Instance.bbd.Insert(0, new Config_ListServer { ServerId = savedServerId, Name = expected });
             }
 
             game.Call("LoadServerList");

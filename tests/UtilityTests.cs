@@ -51,6 +51,10 @@ namespace Tests
             game.SaveBytes(bytes, path);
 
             Assert.Equal(bytes, game.ReadBytes(path));
+            using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                Assert.Equal(bytes, game.ReadBytes(path));
+            }
             File.Delete(path);
         }
 

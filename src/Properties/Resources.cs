@@ -31,6 +31,7 @@ namespace GunnyClient.Properties
         internal static Bitmap _115_asset_seniorVipIcon_big_6 => Blank(48, 48);
         internal static Bitmap _117_asset_seniorVipIcon_big_7 => Blank(48, 48);
         internal static Bitmap _119_asset_seniorVipIcon_big_8 => Blank(48, 48);
+        internal static Bitmap asset_seniorVipIcon_big_9 => Blank(48, 48);
         internal static Bitmap _199_asset_seniorVipIcon_big_10 => Blank(48, 48);
         internal static Bitmap _197_asset_seniorVipIcon_big_11 => Blank(48, 48);
         internal static Bitmap _196_asset_seniorVipIcon_big_12 => Blank(48, 48);

@@ -177,7 +177,12 @@ namespace App.Security
 					MemoryStream memoryStream = new MemoryStream(buffer);
 					try
 					{
-						this.qrPictureBox.Image = Image.FromStream(memoryStream);
+						Image previous = this.qrPictureBox.Image;
+						using (Image image = Image.FromStream(memoryStream))
+						{
+							this.qrPictureBox.Image = new Bitmap(image);
+						}
+						previous?.Dispose();
 						this.qrPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
 					}
 					finally

@@ -244,7 +244,7 @@ namespace GunnyClient.RALVOTO
                         else if (ClientManager.Instance.player_vip.VIPLevel == 9)
                         {
                             ShowVipPanel();
-                            vipIconBox.BackgroundImage = Resources._119_asset_seniorVipIcon_big_8;
+                            vipIconBox.BackgroundImage = Resources.asset_seniorVipIcon_big_9;
                             vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
                             expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
@@ -354,7 +354,7 @@ namespace GunnyClient.RALVOTO
             FileStream fs = null;
             try
             {
-                fs = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite);
+                fs = new FileStream(filePath, FileMode.Open, FileAccess.Read);
                 byte[] bytes = new byte[(int)fs.Length];
                 fs.Read(bytes, 0, Convert.ToInt32(fs.Length));
                 return bytes;
@@ -388,8 +388,12 @@ namespace GunnyClient.RALVOTO
                 //关闭流
                 w.Close();
             }
-            catch (Exception)
+            finally
             {
+                if (w != null)
+                {
+                    w.Close();
+                }
             }
         }
 

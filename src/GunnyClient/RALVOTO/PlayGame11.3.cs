@@ -60,6 +60,9 @@ namespace GunnyClient.RALVOTO {
             }
         }
         private void ClearDirectory(DirectoryInfo directory) {
+            if (!directory.Exists) {
+                return;
+            }
             System.IO.FileInfo[] files = directory.GetFiles();
             int fileIndex = 0;
             while (fileIndex < files.Length) {

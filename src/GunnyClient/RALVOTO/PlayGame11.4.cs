@@ -34,14 +34,14 @@ namespace GunnyClient.RALVOTO
             // message shown, and execution continues with the layout phase.
             try
             {
-                // When bbd holds no entries it is filled from ClientManager.bcz() and nothing is
-                // selected on this call. The combo keeps its earlier items, and only the layout
-                // phase below uses the freshly loaded list.
+                // When bbd holds no entries it is filled from ClientManager.bcz() first, and the
+                // selection below runs on the freshly loaded list; it is skipped only when the
+                // server still lists nothing.
                 if (ClientManager.Instance.bbd.Count() == 0)
                 {
                     ClientManager.Instance.bbd = ClientManager.bcz();
                 }
-                else
+                if (ClientManager.Instance.bbd.Count() != 0)
                 {
                     // bba.MoneyFrozen is read here as a server id, and zero means no saved choice.
                     // The two branches below differ only in how they arrive at the id to look up;
@@ -135,12 +135,12 @@ namespace GunnyClient.RALVOTO
                         // Starts at zero, which matches no entry with a positive id. If nothing
                         // assigns it, the lookup below falls back to the first entry.
                         int pickedServerId = 0;
-                        // Compares the number of entries with the saved id. When the saved id is
-                        // larger than the count, the last positive ServerId in list order is used;
-                        // otherwise the saved id is used as is. Example: four entries and a saved
-                        // id of 6 give 4 < 6, so the last positive id wins. A saved id of 3 with
-                        // four entries is used directly.
-                        if (ClientManager.Instance.bbd.Count() < ClientManager.Instance.bba.MoneyFrozen)
+                        // When the saved id is larger than the number of entries and no entry has
+                        // it, the last positive ServerId in list order is used; otherwise the saved
+                        // id is used as is. Example: four entries without id 6 and a saved id of 6
+                        // give the last positive id. A saved id of 6 that an entry has, or of 3 with
+                        // four entries, is used directly.
+                        if (ClientManager.Instance.bbd.Count() < ClientManager.Instance.bba.MoneyFrozen && !ClientManager.Instance.bbd.Any((Config_ListServer n) => n.ServerId == ClientManager.Instance.bba.MoneyFrozen))
                         {
                             // The loop never stops early, so each positive id overwrites the
                             // previous one and the last one in list order remains.

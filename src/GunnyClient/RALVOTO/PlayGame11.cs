@@ -69,6 +69,7 @@ namespace GunnyClient.RALVOTO
                 {
                     if (ClientConnect.formLogin.atg)
                     {
+                        AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.DownloadPath = StringDecoder.dma("ਰඓཎ");
                         foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
@@ -223,6 +224,7 @@ namespace GunnyClient.RALVOTO
                 {
                     if (ClientConnect.formLogin.atg)
                     {
+                        AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.DownloadPath = StringDecoder.dma("ਰඓཎ");
                         foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
@@ -331,8 +333,9 @@ namespace GunnyClient.RALVOTO
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ClientConnect.ClientManager.Instance.beh(serverComboBox, ex.Message, 1000, true);
             }
         }
 
@@ -453,8 +456,9 @@ namespace GunnyClient.RALVOTO
                     {
                         foreach (Config_Launcher_DefaultValue config_Launcher_DefaultValue in ClientConnect.ClientManager.Instance.bbg)
                         {
-                            if (config_Launcher_DefaultValue.Code == StringDecoder.dma("஑ฒ") && bool.Parse(config_Launcher_DefaultValue.Value))
+                            if (config_Launcher_DefaultValue.Code == StringDecoder.dma("஑ฒ") && bool.TryParse(config_Launcher_DefaultValue.Value, out bool keepAlive) && keepAlive)
                             {
+                                keepAliveTimer?.Dispose();
                                 keepAliveTimer = new System.Timers.Timer(30000.0);
                                 keepAliveTimer.Elapsed += new ElapsedEventHandler(dis);
                                 keepAliveTimer.Start();
@@ -486,6 +490,10 @@ namespace GunnyClient.RALVOTO
                             }
                             catch
                             {
+                            }
+                            finally
+                            {
+                                binaryWriter?.Close();
                             }
                             ProcessStartInfo startInfo = new ProcessStartInfo(clientExecutablePath, StringDecoder.dma("ਤༀȄ") + launchArguments + StringDecoder.dma("ਤ"))
                             {
@@ -526,13 +534,14 @@ namespace GunnyClient.RALVOTO
                             ServerButton2.Enabled = true;
                             ServerButton1.Enabled = true;
                             base.Show();
-                            keepAliveTimer.Stop();
+                            keepAliveTimer?.Stop();
                             return;
                         }
                         try
                         {
                             Console.WriteLine(launchUrl);
                             dgk(launchUrl, sessionToken);
+                            pageRefreshTimer?.Dispose();
                             pageRefreshTimer = new System.Timers.Timer(1000.0);
                             pageRefreshTimer.Elapsed += new ElapsedEventHandler(dir);
                             pageRefreshTimer.Start();
@@ -548,7 +557,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton3.Enabled = false;
                             ServerButton2.Enabled = false;
                             ServerButton1.Enabled = false;
-                            keepAliveTimer.Stop();
+                            keepAliveTimer?.Stop();
                         }
                         try
                         {
@@ -571,7 +580,7 @@ namespace GunnyClient.RALVOTO
                     }
                     catch (Exception)
                     {
-                        keepAliveTimer.Stop();
+                        keepAliveTimer?.Stop();
                     }
                 }
             }
