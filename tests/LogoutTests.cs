@@ -47,7 +47,10 @@ namespace Tests
             Assert.True(game.IsDisposed);
             Assert.Null(ClientManager.Instance.bba);
             Assert.Equal(cacheExists, Directory.Exists(game.installDirectory));
-            Assert.Empty(cacheExists ? Directory.GetFileSystemEntries(game.installDirectory) : new string[0]);
+            if (cacheExists)
+            {
+                Assert.Empty(Directory.GetFileSystemEntries(game.installDirectory));
+            }
             Assert.Empty(Directory.GetFileSystemEntries(game.dataDirectory));
             Assert.True(File.Exists(Path.Combine(other, "cache", "file.txt")));
         }
