@@ -13,7 +13,7 @@ namespace GunnyClient.RALVOTO {
     public partial class PlayGame11 : Form {
         private void HandleLogoutClick(object sender, EventArgs e) {
             ClientManager.Instance.beb();
-            DialogResult answer = MessageBox.Show(StringDecoder.dma(""), StringDecoder.dma(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult answer = MessageBox.Show(StringDecoder.Decode(""), StringDecoder.Decode(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             bool confirmed = answer == DialogResult.Yes;
             bool shouldLogout = confirmed;
             while (shouldLogout) {
@@ -34,12 +34,12 @@ namespace GunnyClient.RALVOTO {
                 Close();
                 StartExternalProcess();
                 StartExternalProcess();
-                DirectoryInfo firstCache = new DirectoryInfo(installDirectory + StringDecoder.dma(""));
-                DirectoryInfo secondCache = new DirectoryInfo(installDirectory + StringDecoder.dma(""));
+                DirectoryInfo firstCache = new DirectoryInfo(installDirectory + StringDecoder.Decode(""));
+                DirectoryInfo secondCache = new DirectoryInfo(installDirectory + StringDecoder.Decode(""));
                 ClearDirectory(firstCache);
                 ClearDirectory(secondCache);
-                string firstFolder = installDirectory + StringDecoder.dma("");
-                string secondFolder = installDirectory + StringDecoder.dma("");
+                string firstFolder = installDirectory + StringDecoder.Decode("");
+                string secondFolder = installDirectory + StringDecoder.Decode("");
                 bool firstExists = Directory.Exists(firstFolder);
                 bool clearFirst = firstExists;
                 while (clearFirst) {
@@ -52,7 +52,7 @@ namespace GunnyClient.RALVOTO {
                     DeleteDirectoryContents(secondFolder);
                     break;
                 }
-                string appDataFolder = Path.Combine(dataDirectory, StringDecoder.dma(""));
+                string appDataFolder = Path.Combine(dataDirectory, StringDecoder.Decode(""));
                 DeleteMatchingFolders(appDataFolder);
                 ClearLocalData(true);
                 RestartApplication(true);
@@ -124,11 +124,11 @@ namespace GunnyClient.RALVOTO {
         }
         private void DeleteMatchingFolders(string path) {
             try {
-                string serverId = StringDecoder.dma("");
+                string serverId = StringDecoder.Decode("");
                 using (List<GunnyClient.Config.Class.Config_Launcher_DefaultValue>.Enumerator enumerator = ClientManager.Instance.bbg.GetEnumerator()) {
                     while (enumerator.MoveNext()) {
                         var setting = enumerator.Current;
-                        bool isMatch = setting.Code == StringDecoder.dma("");
+                        bool isMatch = setting.Code == StringDecoder.Decode("");
                         bool useValue = isMatch;
                         while (useValue) {
                             serverId = setting.Value.ToString();
@@ -141,7 +141,7 @@ namespace GunnyClient.RALVOTO {
                 int index = 0;
                 while (index < candidates.Length) {
                     string folder = candidates[index];
-                    bool matches = folder.Contains(StringDecoder.dma("") + serverId) || folder.Contains(StringDecoder.dma(""));
+                    bool matches = folder.Contains(StringDecoder.Decode("") + serverId) || folder.Contains(StringDecoder.Decode(""));
                     if (matches) {
                         if (Directory.Exists(folder)) {
                             Directory.Delete(folder, true);
@@ -175,9 +175,9 @@ namespace GunnyClient.RALVOTO {
         public void ClearLocalData(bool clearAll = true) {
             try {
                 string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                string firstFolder = dataDirectory + StringDecoder.dma("");
-                string secondFolder = dataDirectory + StringDecoder.dma("");
-                string userFolder = appData + StringDecoder.dma("") + formLogin.asy;
+                string firstFolder = dataDirectory + StringDecoder.Decode("");
+                string secondFolder = dataDirectory + StringDecoder.Decode("");
+                string userFolder = appData + StringDecoder.Decode("") + formLogin.asy;
                 StartExternalProcess();
                 bool firstExists = Directory.Exists(firstFolder);
                 bool clearFirst = firstExists;
@@ -198,8 +198,8 @@ namespace GunnyClient.RALVOTO {
                     break;
                 }
                 try {
-                    File.Delete(appData + StringDecoder.dma("") + formLogin.asy + StringDecoder.dma(""));
-                    File.Delete(appData + formLogin.asy + StringDecoder.dma(""));
+                    File.Delete(appData + StringDecoder.Decode("") + formLogin.asy + StringDecoder.Decode(""));
+                    File.Delete(appData + formLogin.asy + StringDecoder.Decode(""));
                 } catch {
                 }
             } catch {
@@ -207,7 +207,7 @@ namespace GunnyClient.RALVOTO {
         }
         private void StartExternalProcess() {
             try {
-                Process.Start(StringDecoder.dma(""), StringDecoder.dma(""));
+                Process.Start(StringDecoder.Decode(""), StringDecoder.Decode(""));
             } catch {
             }
         }

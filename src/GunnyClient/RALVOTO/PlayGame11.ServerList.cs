@@ -262,7 +262,7 @@ namespace GunnyClient.RALVOTO
                 // branches below compare it with six decoded keys, and each key owns one of
                 // ServerButton8 down to ServerButton3. An entry whose key matches none of them
                 // gets no button but still advances cbs and cbsc.
-                string comboBoxServerIDa = StringDecoder.dma("fŷɬ͞") + serverLista.ServerId.ToString();
+                string comboBoxServerIDa = StringDecoder.Decode("fŷɬ͞") + serverLista.ServerId.ToString();
                 // x counts entries from the end of bbd: the last entry has x equal to 1, the one
                 // before it 2, and so on. Example: with five entries, the first has x = 5 - 0 = 5
                 // and the fourth has x = 5 - 3 = 2.
@@ -271,12 +271,12 @@ namespace GunnyClient.RALVOTO
                 // This key belongs to ServerButton8. Inside each key's branch, x picks the grid
                 // cell: columns at 87 and 415 and rows at 263, 323 and 384, filled from the end of
                 // the list. Any x of 6 or more shares the last cell at (415, 384).
-                if (comboBoxServerIDa == StringDecoder.dma("gŰɭ͝а"))
+                if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а"))
                 {
                     // x == 1 is the last entry in bbd. Besides taking its grid cell, it is shown
                     // on the featured ServerButton2 at (58, 83), and its ServerId becomes
                     // defaultServerId.
-                    if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝а")) && x == 1)
+                    if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а")) && x == 1)
                     {
                         ServerButton8.Location = new Point(87, 263);
                         ServerButton8.Visible = true;
@@ -305,7 +305,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton2.Image = Resources.new_26px;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝а")) && x == 2)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а")) && x == 2)
                     {
                         // x == 2 is the entry before the last. It fills the top right cell and the
                         // second featured button, ServerButton1 at (386, 83), and sets
@@ -339,7 +339,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton1.Image = Resources.hot_icon_1_1;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝а")) && x == 3)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а")) && x == 3)
                     {
                         // The cases x == 3 to 5 only place the button in the grid; the featured
                         // buttons are filled only by the last two entries.
@@ -355,7 +355,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton8.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝а")) && x == 4)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а")) && x == 4)
                     {
                         ServerButton8.Location = new Point(415, 323);
                         ServerButton8.Visible = true;
@@ -369,7 +369,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton8.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝а")) && x == 5)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а")) && x == 5)
                     {
                         ServerButton8.Location = new Point(87, 384);
                         ServerButton8.Visible = true;
@@ -401,12 +401,12 @@ namespace GunnyClient.RALVOTO
                         }
                     }
                 }
-                else if (comboBoxServerIDa == StringDecoder.dma("gŰɭ͝г"))
+                else if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г"))
                 {
                     // If two entries produce this same key, the later one in bbd overwrites this
                     // button's location, text and image, because each key maps to exactly one
                     // control.
-                    if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝г")) && x == 1)
+                    if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г")) && x == 1)
                     {
                         ServerButton7.Location = new Point(87, 263);
                         ServerButton7.Visible = true;
@@ -434,7 +434,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton2.Image = Resources.new_26px;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝г")) && x == 2)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г")) && x == 2)
                     {
                         ServerButton7.Location = new Point(415, 263);
                         ServerButton7.Visible = true;
@@ -460,7 +460,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton1.Image = Resources.hot_icon_1_1;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝г")) && x == 3)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г")) && x == 3)
                     {
                         // Example: in a list of three, the first entry has x = 3. If its key
                         // matches this branch, ServerButton7 goes to (87, 323), below the last
@@ -477,7 +477,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton7.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝г")) && x == 4)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г")) && x == 4)
                     {
                         ServerButton7.Location = new Point(415, 323);
                         ServerButton7.Visible = true;
@@ -491,7 +491,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton7.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝г")) && x == 5)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г")) && x == 5)
                     {
                         ServerButton7.Location = new Point(87, 384);
                         ServerButton7.Visible = true;
@@ -520,9 +520,9 @@ namespace GunnyClient.RALVOTO
                         }
                     }
                 }
-                else if (comboBoxServerIDa == StringDecoder.dma("gŰɭ͝в"))
+                else if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝в"))
                 {
-                    if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝в")) && x == 1)
+                    if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝в")) && x == 1)
                     {
                         ServerButton6.Location = new Point(87, 263);
                         ServerButton6.Visible = true;
@@ -548,7 +548,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton2.Image = Resources.new_26px;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝в")) && x == 2)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝в")) && x == 2)
                     {
                         ServerButton6.Location = new Point(415, 263);
                         ServerButton6.Visible = true;
@@ -577,7 +577,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton1.Image = Resources.hot_icon_1_1;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝в")) && x == 3)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝в")) && x == 3)
                     {
                         // Example: with six entries, the second has x = 5 and sits in the left
                         // column of the bottom row at (87, 384). The first has x = 6 and sits
@@ -594,7 +594,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton6.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝в")) && x == 4)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝в")) && x == 4)
                     {
                         ServerButton6.Location = new Point(415, 323);
                         ServerButton6.Visible = true;
@@ -608,7 +608,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton6.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝в")) && x == 5)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝в")) && x == 5)
                     {
                         ServerButton6.Location = new Point(87, 384);
                         ServerButton6.Visible = true;
@@ -637,9 +637,9 @@ namespace GunnyClient.RALVOTO
                         }
                     }
                 }
-                else if (comboBoxServerIDa == StringDecoder.dma("gŰɭ͝е"))
+                else if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝е"))
                 {
-                    if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝е")) && x == 1)
+                    if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝е")) && x == 1)
                     {
                         ServerButton5.Location = new Point(87, 263);
                         ServerButton5.Visible = true;
@@ -668,7 +668,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton2.Image = Resources.new_26px;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝е")) && x == 2)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝е")) && x == 2)
                     {
                         ServerButton5.Location = new Point(415, 263);
                         ServerButton5.Visible = true;
@@ -696,7 +696,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton1.Image = Resources.hot_icon_1_1;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝е")) && x == 3)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝е")) && x == 3)
                     {
                         ServerButton5.Location = new Point(87, 323);
                         ServerButton5.Visible = true;
@@ -710,7 +710,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton5.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝е")) && x == 4)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝е")) && x == 4)
                     {
                         ServerButton5.Location = new Point(415, 323);
                         ServerButton5.Visible = true;
@@ -724,7 +724,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton5.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝е")) && x == 5)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝е")) && x == 5)
                     {
                         // The bottom-left cell (87, 384) is reached only by the entry four places
                         // before the last, that is x == 5.
@@ -756,9 +756,9 @@ namespace GunnyClient.RALVOTO
                     }
                 }
 
-                else if (comboBoxServerIDa == StringDecoder.dma("gŰɭ͝д"))
+                else if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝д"))
                 {
-                    if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝д")) && x == 1)
+                    if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝д")) && x == 1)
                     {
                         ServerButton4.Location = new Point(87, 263);
                         ServerButton4.Visible = true;
@@ -786,7 +786,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton2.Image = Resources.new_26px;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝д")) && x == 2)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝д")) && x == 2)
                     {
                         ServerButton4.Location = new Point(415, 263);
                         ServerButton4.Visible = true;
@@ -812,7 +812,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton1.Image = Resources.hot_icon_1_1;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝д")) && x == 3)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝д")) && x == 3)
                     {
                         ServerButton4.Location = new Point(87, 323);
                         ServerButton4.Visible = true;
@@ -826,7 +826,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton4.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝д")) && x == 4)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝д")) && x == 4)
                     {
                         // x == 4 gives the right column of the middle row, for example the first
                         // entry of a four-entry list.
@@ -842,7 +842,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton4.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝д")) && x == 5)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝д")) && x == 5)
                     {
                         ServerButton4.Location = new Point(87, 384);
                         ServerButton4.Visible = true;
@@ -871,9 +871,9 @@ namespace GunnyClient.RALVOTO
                         }
                     }
                 }
-                else if (comboBoxServerIDa == StringDecoder.dma("gŰɭ͝з"))
+                else if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝з"))
                 {
-                    if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝з")) && x == 1)
+                    if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝з")) && x == 1)
                     {
                         ServerButton3.Location = new Point(87, 263);
                         ServerButton3.Visible = true;
@@ -901,7 +901,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton2.Image = Resources.new_26px;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝з")) && x == 2)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝з")) && x == 2)
                     {
                         ServerButton3.Location = new Point(415, 263);
                         ServerButton3.Visible = true;
@@ -927,7 +927,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton1.Image = Resources.hot_icon_1_1;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝з")) && x == 3)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝з")) && x == 3)
                     {
                         ServerButton3.Location = new Point(87, 323);
                         ServerButton3.Visible = true;
@@ -941,7 +941,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton3.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝з")) && x == 4)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝з")) && x == 4)
                     {
                         ServerButton3.Location = new Point(415, 323);
                         ServerButton3.Visible = true;
@@ -955,7 +955,7 @@ namespace GunnyClient.RALVOTO
                             ServerButton3.Image = cbtestk;
                         }
                     }
-                    else if ((comboBoxServerIDa == StringDecoder.dma("gŰɭ͝з")) && x == 5)
+                    else if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝з")) && x == 5)
                     {
                         ServerButton3.Location = new Point(87, 384);
                         ServerButton3.Visible = true;

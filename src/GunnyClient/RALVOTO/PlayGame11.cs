@@ -71,10 +71,10 @@ namespace GunnyClient.RALVOTO
                     {
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
-                        AutoUpdater.DownloadPath = StringDecoder.dma("ਰඓཎ");
+                        AutoUpdater.DownloadPath = StringDecoder.Decode("ਰඓཎ");
                         foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
                         {
-                            if (!(defaultValue.Code == StringDecoder.dma("஑ฒ")))
+                            if (!(defaultValue.Code == StringDecoder.Decode("஑ฒ")))
                             {
                                 continue;
                             }
@@ -106,7 +106,7 @@ namespace GunnyClient.RALVOTO
             {
                 if (AutoUpdater.DownloadUpdate(args))
                 {
-                    string processName = Regex.Replace(assembly.ManifestModule.Name, StringDecoder.dma("෭"), string.Empty);
+                    string processName = Regex.Replace(assembly.ManifestModule.Name, StringDecoder.Decode("෭"), string.Empty);
                     Process[] processes = Process.GetProcessesByName(processName);
                     for (int i = 0; i < processes.Length; i++)
                     {
@@ -119,7 +119,7 @@ namespace GunnyClient.RALVOTO
             {
                 MessageBox.Show(ex.Message, ex.GetType().ToString(), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
-            string folder = System.IO.Path.Combine(dataDirectory, StringDecoder.dma("බ"));
+            string folder = System.IO.Path.Combine(dataDirectory, StringDecoder.Decode("බ"));
             DeleteMatchingFolders(folder);
             ClearLocalData(true);
             base.Show();
@@ -129,7 +129,7 @@ namespace GunnyClient.RALVOTO
         {
             if (ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].ServerId == 0)
             {
-                ClientConnect.ClientManager.Instance.bec(StringDecoder.dma("ਸ඀"), 3000, true);
+                ClientConnect.ClientManager.Instance.bec(StringDecoder.Decode("ਸ඀"), 3000, true);
                 return;
             }
             if (ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].Offline)
@@ -226,10 +226,10 @@ namespace GunnyClient.RALVOTO
                     {
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
-                        AutoUpdater.DownloadPath = StringDecoder.dma("ਰඓཎ");
+                        AutoUpdater.DownloadPath = StringDecoder.Decode("ਰඓཎ");
                         foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
                         {
-                            if (!(defaultValue.Code == StringDecoder.dma("஑ฒ")))
+                            if (!(defaultValue.Code == StringDecoder.Decode("஑ฒ")))
                             {
                                 continue;
                             }
@@ -287,7 +287,7 @@ namespace GunnyClient.RALVOTO
                             }
                             continue;
                         }
-                        Console.WriteLine(StringDecoder.dma("ਯඩ") + server.RequestLink + StringDecoder.dma("ਰ"));
+                        Console.WriteLine(StringDecoder.Decode("ਯඩ") + server.RequestLink + StringDecoder.Decode("ਰ"));
                         string requestResult = string.Empty;
                         if (!ClientConnect.ClientManager.bdb(server.ServerId, server.RequestLink, ref requestResult))
                         {
@@ -346,7 +346,7 @@ namespace GunnyClient.RALVOTO
             {
                 try
                 {
-                    WebRequest webRequest = WebRequest.Create(StringDecoder.dma("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණ࢚උ඘ி෵ේූ࢙ෘෲ෭ர௖ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
+                    WebRequest webRequest = WebRequest.Create(StringDecoder.Decode("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණ࢚උ඘ி෵ේූ࢙ෘෲ෭ர௖ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
                     WebResponse webResponse = webRequest.GetResponse();
                     try
                     {
@@ -354,8 +354,8 @@ namespace GunnyClient.RALVOTO
                         try
                         {
                             string text2 = streamReader.ReadToEnd();
-                            int num = text2.IndexOf(StringDecoder.dma("੆")) + 9;
-                            int num2 = text2.LastIndexOf(StringDecoder.dma("ળϨ"));
+                            int num = text2.IndexOf(StringDecoder.Decode("੆")) + 9;
+                            int num2 = text2.LastIndexOf(StringDecoder.Decode("ળϨ"));
                             text = text2.Substring(num, num2 - num);
                         }
                         finally
@@ -376,7 +376,7 @@ namespace GunnyClient.RALVOTO
                 }
                 catch
                 {
-                    text = webClient.DownloadString(StringDecoder.dma("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණண௎ෝాූ๻ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
+                    text = webClient.DownloadString(StringDecoder.Decode("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණண௎ෝాූ๻ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
                 }
             }
             return text.Trim();
@@ -401,7 +401,7 @@ namespace GunnyClient.RALVOTO
 
         public string BuildLaunchUrl(string flash)
         {
-            string text = flash + StringDecoder.dma("ਯ෈භ෷");
+            string text = flash + StringDecoder.Decode("ਯ෈භ෷");
             string result;
             for (; ; )
             {
@@ -414,7 +414,7 @@ namespace GunnyClient.RALVOTO
         public string BuildSessionToken(string key, string config)
         {
             string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
-            string text2 = StringDecoder.dma("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.dma("ਜ") + key + StringDecoder.dma("ਜ") + text + random.Next(8312, 9000) + StringDecoder.dma("ਜ") + config;
+            string text2 = StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
             string result;
             for (; ; )
             {
@@ -427,7 +427,7 @@ namespace GunnyClient.RALVOTO
         {
             Random random = new Random();
             string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
-            string text2 = flash + StringDecoder.dma("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.dma("ਜ") + key + StringDecoder.dma("ਜ") + text + random.Next(8312, 9000) + StringDecoder.dma("ਜ") + config;
+            string text2 = flash + StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
             string text3 = text2;
             string result;
             for (; ; )
@@ -456,7 +456,7 @@ namespace GunnyClient.RALVOTO
                     {
                         foreach (Config_Launcher_DefaultValue config_Launcher_DefaultValue in ClientConnect.ClientManager.Instance.bbg)
                         {
-                            if (config_Launcher_DefaultValue.Code == StringDecoder.dma("஑ฒ") && bool.TryParse(config_Launcher_DefaultValue.Value, out bool keepAlive) && keepAlive)
+                            if (config_Launcher_DefaultValue.Code == StringDecoder.Decode("஑ฒ") && bool.TryParse(config_Launcher_DefaultValue.Value, out bool keepAlive) && keepAlive)
                             {
                                 keepAliveTimer?.Dispose();
                                 keepAliveTimer = new System.Timers.Timer(30000.0);
@@ -466,7 +466,7 @@ namespace GunnyClient.RALVOTO
                         }
                         flashLink = current.LinkFlash;
                         configXml = current.Configxml;
-                        Console.WriteLine(StringDecoder.dma("ਯඩ") + current.RequestLink + StringDecoder.dma("ਰ"));
+                        Console.WriteLine(StringDecoder.Decode("ਯඩ") + current.RequestLink + StringDecoder.Decode("ਰ"));
                         try
                         {
                             launchUrl = BuildLaunchUrl(flashLink.ToString());
@@ -483,7 +483,7 @@ namespace GunnyClient.RALVOTO
                             BinaryWriter binaryWriter = null;
                             try
                             {
-                                binaryWriter = new BinaryWriter(System.IO.File.OpenWrite(Path.GetTempPath() + StringDecoder.dma("ਠඃ")));
+                                binaryWriter = new BinaryWriter(System.IO.File.OpenWrite(Path.GetTempPath() + StringDecoder.Decode("ਠඃ")));
                                 binaryWriter.Write(ico);
                                 binaryWriter.Flush();
                                 binaryWriter.Close();
@@ -495,7 +495,7 @@ namespace GunnyClient.RALVOTO
                             {
                                 binaryWriter?.Close();
                             }
-                            ProcessStartInfo startInfo = new ProcessStartInfo(clientExecutablePath, StringDecoder.dma("ਤༀȄ") + launchArguments + StringDecoder.dma("ਤ"))
+                            ProcessStartInfo startInfo = new ProcessStartInfo(clientExecutablePath, StringDecoder.Decode("ਤༀȄ") + launchArguments + StringDecoder.Decode("ਤ"))
                             {
                                 UseShellExecute = true
                             };
@@ -516,12 +516,12 @@ namespace GunnyClient.RALVOTO
                                 foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.bbe)
                                 {
                                     CurrentNickName = nickName.NickName;
-                                    SetWindowText(gameProcess.MainWindowHandle, StringDecoder.dma("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.dma("ਜ") + nickName.NickName + StringDecoder.dma("ਜ") + NickSuffix);
+                                    SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.Decode("ਜ") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix);
                                 }
                             }
                             else
                             {
-                                SetWindowText(gameProcess.MainWindowHandle, StringDecoder.dma("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.dma("ਜ") + CurrentNickName + StringDecoder.dma("ਜ") + NickSuffix);
+                                SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.Decode("ਜ") + CurrentNickName + StringDecoder.Decode("ਜ") + NickSuffix);
                             }
                             gameProcess.WaitForExit();
                             loginPanel.Visible = true;
@@ -566,12 +566,12 @@ namespace GunnyClient.RALVOTO
                                 foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.bbe)
                                 {
                                     CurrentNickName = nickName.NickName;
-                                    avatarBox.Image = RenderTextImage(StringDecoder.dma("਒") + nickName.NickName + StringDecoder.dma("ਜ") + NickSuffix, new Font(StringDecoder.dma("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
+                                    avatarBox.Image = RenderTextImage(StringDecoder.Decode("਒") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix, new Font(StringDecoder.Decode("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
                                 }
                             }
                             else
                             {
-                                avatarBox.Image = RenderTextImage(StringDecoder.dma("਒") + CurrentNickName + StringDecoder.dma("ਜ") + NickSuffix, new Font(StringDecoder.dma("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
+                                avatarBox.Image = RenderTextImage(StringDecoder.Decode("਒") + CurrentNickName + StringDecoder.Decode("ਜ") + NickSuffix, new Font(StringDecoder.Decode("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
                             }
                         }
                         catch
