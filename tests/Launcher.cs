@@ -34,9 +34,9 @@ namespace Tests
             server?.Stop();
             server = new Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
             server.Start(18788);
-            ClientManager.Instance.bbd.Clear();
-            ClientManager.Instance.beb();
-            ClientManager.Instance.bbp = null;
+            ClientManager.Instance.Servers.Clear();
+            ClientManager.Instance.EndSession();
+            ClientManager.Instance.PlayKey = null;
             ClientManager.Instance.Connect();
             return server;
         }

@@ -45,7 +45,7 @@ namespace Tests
             again.Invoke(new MethodInvoker(again.Close));
 
             Assert.True(game.IsDisposed);
-            Assert.Null(ClientManager.Instance.bba);
+            Assert.Null(ClientManager.Instance.CurrentUser);
             Assert.Equal(cacheExists, Directory.Exists(game.installDirectory));
             if (cacheExists)
             {
@@ -75,7 +75,7 @@ namespace Tests
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
             File.WriteAllText(Path.Combine(folder, "Setup.zip"), "new version");
             File.WriteAllText(Path.Combine(folder, "update.xml"), "<item><version>99.0.0.0</version><url>" + Path.Combine(folder, "Setup.zip") + "</url></item>");
-            ClientManager.Instance.bbg = new[] { new Config_Launcher_DefaultValue { Code = "஑ฒ", Value = Path.Combine(folder, "update.xml") } }.ToList();
+            ClientManager.Instance.Settings = new[] { new Config_Launcher_DefaultValue { Code = "஑ฒ", Value = Path.Combine(folder, "update.xml") } }.ToList();
 
             game.StartAutoUpdate();
 

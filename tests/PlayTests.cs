@@ -25,11 +25,11 @@ namespace Tests
             Assert.Equal(4, game.gameWindow.FlashProperty_ReadyState);
             Assert.StartsWith(Launcher.Server.BaseUrl + "flash/", game.gameWindow.MovieUrl);
             Assert.Contains("player1", game.gameWindow.FlashVars);
-            Assert.Contains(ClientManager.Instance.bbp, game.gameWindow.FlashVars);
+            Assert.Contains(ClientManager.Instance.PlayKey, game.gameWindow.FlashVars);
             Assert.True(game.gameWindow.Visible);
             Assert.False(game.loginPanel.Visible);
             Assert.All(ServerButtons(game), button => Assert.False(button.Enabled));
-            Assert.Equal(1, ClientManager.Instance.bbr);
+            Assert.Equal(1, ClientManager.Instance.CurrentServerId);
             Assert.Equal("150,000$", game.balanceButton.Text);
         }
 
@@ -50,14 +50,14 @@ namespace Tests
         public void RefusedPlayKeyKeepsTheServerPanel()
         {
             PlayGame11 game = Launcher.SignIn();
-            ClientManager.Instance.bba.MoneyFrozen = 2;
-            ClientManager.Instance.bbd.Single(server => server.ServerId == 2).Offline = false;
+            ClientManager.Instance.CurrentUser.MoneyFrozen = 2;
+            ClientManager.Instance.Servers.Single(server => server.ServerId == 2).Offline = false;
             game.Call("LoadServerList");
 
             game.Call("OnServerSelected", game.playButton, EventArgs.Empty);
 
             Assert.Equal(0, game.gameWindow.FlashProperty_ReadyState);
-            Assert.Null(ClientManager.Instance.bbp);
+            Assert.Null(ClientManager.Instance.PlayKey);
             Assert.True(game.loginPanel.Visible);
         }
 
@@ -71,7 +71,7 @@ namespace Tests
 
             Assert.True(game.loginPanel.Visible);
             Assert.All(ServerButtons(game), button => Assert.True(button.Enabled));
-            Assert.Null(ClientManager.Instance.bbp);
+            Assert.Null(ClientManager.Instance.PlayKey);
             Assert.Equal(new object[] { "S1 - Online" }, game.serverComboBox.Items.Cast<object>());
         }
 
@@ -92,7 +92,7 @@ namespace Tests
             PlayGame11 game = Launcher.SignIn();
             string feed = Path.GetTempFileName();
             File.WriteAllText(feed, "<item><version>0.0.0.0</version><url></url></item>");
-            ClientManager.Instance.bbg = new[] { new Config_Launcher_DefaultValue { Code = "஑ฒ", Value = feed } }.ToList();
+            ClientManager.Instance.Settings = new[] { new Config_Launcher_DefaultValue { Code = "஑ฒ", Value = feed } }.ToList();
 
             game.Call("OnServerSelected", game.playButton, EventArgs.Empty);
 
@@ -122,10 +122,10 @@ namespace Tests
         public void UpdateMoneyDisplayFollowsTheBalance()
         {
             PlayGame11 game = Launcher.SignIn();
-            ClientManager.Instance.player_vip = ClientManager.Instance.player_levllold = new PlayerVip { VIPLevel = 3, VIPExp = 250, Exp = 1000 };
+            ClientManager.Instance.player_vip = ClientManager.Instance.player_vip_target = new PlayerVip { VIPLevel = 3, VIPExp = 250, Exp = 1000 };
 
             game.LastMoney = 150000;
-            ClientManager.Instance.player.TotalMoney = 100000;
+            ClientManager.Instance.CurrentUser.TotalMoney = 100000;
             game.UpdateMoneyDisplay();
             Assert.Equal("100,000$", game.MoneyButton.Text);
             Assert.Equal(100000, game.LastMoney);
@@ -137,7 +137,7 @@ namespace Tests
             Assert.Equal(string.Empty, game.MoneyButton.Text);
 
             game.LastMoney = 0;
-            ClientManager.Instance.player.TotalMoney = 300000;
+            ClientManager.Instance.CurrentUser.TotalMoney = 300000;
             game.UpdateMoneyDisplay();
             Assert.Equal("300,000$", game.balanceButton.Text);
             Assert.Equal(0, game.LastMoney);
@@ -148,7 +148,7 @@ namespace Tests
         {
             PlayGame11 game = Launcher.SignIn();
 
-            ClientManager.Instance.player_vip = ClientManager.Instance.player_levllold = new PlayerVip { VIPLevel = 18, VIPExp = 17000, Exp = 19000 };
+            ClientManager.Instance.player_vip = ClientManager.Instance.player_vip_target = new PlayerVip { VIPLevel = 18, VIPExp = 17000, Exp = 19000 };
             game.UpdateVipIcon(0);
             Assert.False(game.vipIconBox.Visible);
 

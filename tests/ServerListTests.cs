@@ -17,20 +17,20 @@ namespace Tests
         public void LoadServerListPicksOneServer(int savedServerId, bool savedServerMissing, string expected, bool savedServerListedFirst = false)
         {
             PlayGame11 game = Launcher.SignIn();
-            ClientManager.Instance.bba.MoneyFrozen = savedServerId;
+            ClientManager.Instance.CurrentUser.MoneyFrozen = savedServerId;
             if (savedServerMissing)
             {
-                ClientManager.Instance.bbd.RemoveAll(server => server.ServerId == savedServerId);
+                ClientManager.Instance.Servers.RemoveAll(server => server.ServerId == savedServerId);
             }
             if (savedServerListedFirst)
             {
-                ClientManager.Instance.bbd.Insert(0, new Config_ListServer { ServerId = savedServerId, Name = expected });
+                ClientManager.Instance.Servers.Insert(0, new Config_ListServer { ServerId = savedServerId, Name = expected });
             }
 
             game.Call("LoadServerList");
 
             Assert.Equal(new object[] { expected }, game.serverComboBox.Items.Cast<object>());
-            Assert.Equal(expected, ClientManager.Instance.bbf.Single().Name);
+            Assert.Equal(expected, ClientManager.Instance.SelectedServers.Single().Name);
             Assert.Equal(0, game.serverComboBox.SelectedIndex);
         }
     }

@@ -32,77 +32,59 @@ namespace ClientConnect
 
         private static Control tipControl;
 
-        public UserAccount bba;
+        public UserAccount CurrentUser;
 
-        public List<Config_ListServer> bbd = new List<Config_ListServer>();
+        public List<Config_ListServer> Servers = new List<Config_ListServer>();
 
-        public List<ListNickName> bbe = new List<ListNickName>();
+        public List<ListNickName> Characters = new List<ListNickName>();
 
-        public List<Config_ListServer> bbf = new List<Config_ListServer>();
+        public List<Config_ListServer> SelectedServers = new List<Config_ListServer>();
 
-        public List<Config_Launcher_DefaultValue> bbg;
+        public List<Config_Launcher_DefaultValue> Settings;
 
-        public string bbp;
+        public string PlayKey;
 
-        public int bbr;
+        public int CurrentServerId;
 
-        public string bbt;
+        public string Title;
 
         public int money_old;
 
         public PlayerVip player_vip;
 
-        public PlayerVip player_levllold;
+        public PlayerVip player_vip_target;
 
-        public UserAccount CurrentUser
-        {
-            get => this.bba;
-            set => this.bba = value;
-        }
-
-        public UserAccount player
-        {
-            get => this.bba;
-            set => this.bba = value;
-        }
-
-        public List<ListNickName> listnickname
-        {
-            get => this.bbe;
-            set => this.bbe = value;
-        }
-
-        public int VipLevel => this.bba == null ? 0 : this.bba.VipLv;
+        public int VipLevel => this.CurrentUser == null ? 0 : this.CurrentUser.VipLv;
 
         public void Connect()
         {
-            bcw();
+            LoadSettings();
             string title;
             if (Send(serverUrl + "title", null, out title))
             {
-                this.bbt = title;
+                this.Title = title;
             }
-            this.bbd = bcz();
+            this.Servers = LoadServers();
         }
 
-        public static List<Config_ListServer> bcz()
+        public static List<Config_ListServer> LoadServers()
         {
             return Get<List<Config_ListServer>>("servers") ?? new List<Config_ListServer>();
         }
 
-        public static void bcw()
+        public static void LoadSettings()
         {
             List<Config_Launcher_DefaultValue> settings = Get<List<Config_Launcher_DefaultValue>>("settings");
             if (settings != null)
             {
-                Instance.bbg = settings;
+                Instance.Settings = settings;
             }
         }
 
-        public static bool bdb(int serverId, string requestLink, ref string result)
+        public static bool RequestPlayKey(int serverId, string requestLink, ref string result)
         {
             string text;
-            if (!Send(requestLink + "&user=" + Uri.EscapeDataString(Instance.bba.UserName), null, out text))
+            if (!Send(requestLink + "&user=" + Uri.EscapeDataString(Instance.CurrentUser.UserName), null, out text))
             {
                 result = text;
                 return false;
@@ -111,18 +93,18 @@ namespace ClientConnect
             return true;
         }
 
-        public static bool QueryPhone(string code, string unused, ref string message)
+        public static bool CheckTwoFactorCode(string code, string unused, ref string message)
         {
             string text;
-            if (!Send(serverUrl + "2fa", new NameValueCollection { { "user", Instance.bba.UserName }, { "code", code } }, out text))
+            if (!Send(serverUrl + "2fa", new NameValueCollection { { "user", Instance.CurrentUser.UserName }, { "code", code } }, out text))
             {
                 message = text;
                 return false;
             }
             TwoFactorAnswer answer = JsonConvert.DeserializeObject<TwoFactorAnswer>(text);
-            Instance.bba.IsTFA = answer.IsTFA;
-            Instance.bba.TFA = answer.TFA;
-            Instance.bba.KeyTFA = answer.KeyTFA;
+            Instance.CurrentUser.IsTFA = answer.IsTFA;
+            Instance.CurrentUser.TFA = answer.TFA;
+            Instance.CurrentUser.KeyTFA = answer.KeyTFA;
             message = answer.msg;
             return answer.ok;
         }
@@ -136,69 +118,59 @@ namespace ClientConnect
                 message = text;
                 return false;
             }
-            this.bba = JsonConvert.DeserializeObject<UserAccount>(text);
-            this.money_old = this.bba.TotalMoney;
+            this.CurrentUser = JsonConvert.DeserializeObject<UserAccount>(text);
+            this.money_old = this.CurrentUser.TotalMoney;
             return true;
         }
 
         public void LoadAccount()
         {
-            UserAccount account = Get<UserAccount>("account?user=" + Uri.EscapeDataString(this.bba.UserName));
+            UserAccount account = Get<UserAccount>("account?user=" + Uri.EscapeDataString(this.CurrentUser.UserName));
             if (account != null)
             {
-                this.bba = account;
+                this.CurrentUser = account;
             }
         }
 
         public void LoadCharacters(int serverId)
         {
-            this.bbe = Get<List<ListNickName>>("characters?server=" + serverId + "&user=" + Uri.EscapeDataString(this.bba.UserName)) ?? new List<ListNickName>();
+            this.Characters = Get<List<ListNickName>>("characters?server=" + serverId + "&user=" + Uri.EscapeDataString(this.CurrentUser.UserName)) ?? new List<ListNickName>();
         }
 
         public void LoadVip()
         {
-            this.player_vip = this.player_levllold = Get<PlayerVip>("vip?user=" + Uri.EscapeDataString(this.bba.UserName));
+            this.player_vip = this.player_vip_target = Get<PlayerVip>("vip?user=" + Uri.EscapeDataString(this.CurrentUser.UserName));
         }
 
         public bool KeepAlive()
         {
             string text;
-            return Send(serverUrl + "keepalive?user=" + Uri.EscapeDataString(this.bba.UserName), new NameValueCollection(), out text);
+            return Send(serverUrl + "keepalive?user=" + Uri.EscapeDataString(this.CurrentUser.UserName), new NameValueCollection(), out text);
         }
 
-        public void beb()
+        public void EndSession()
         {
-            this.bbe = new List<ListNickName>();
-            this.bbr = 0;
+            this.Characters = new List<ListNickName>();
+            this.CurrentServerId = 0;
         }
 
-        public void bec(string text, int duration, bool balloon)
+        public void ShowTip(string text, int duration, bool balloon)
         {
-            ShowTip(Form.ActiveForm, text, duration, balloon);
+            ShowToolTip(Form.ActiveForm, text, duration, balloon);
         }
 
-        public void beh(Control control, string text, int duration, bool balloon)
+        public void ShowTip(Control control, string text, int duration, bool balloon)
         {
-            ShowTip(control, text, duration, balloon);
-        }
-
-        public void DontShowAgain(Control control, string text, int duration, bool balloon)
-        {
-            ShowTip(control, text, duration, balloon);
-        }
-
-        public void Countdowner(Control control, string text, int duration, bool balloon)
-        {
-            ShowTip(control, text, duration, balloon);
+            ShowToolTip(control, text, duration, balloon);
         }
 
         public void UpdateLabelText(Control control, string text, int duration, bool balloon)
         {
             control.Text = text;
-            ShowTip(control, text, duration, balloon);
+            ShowToolTip(control, text, duration, balloon);
         }
 
-        public static void CloseAllTasks()
+        public static void HideTip()
         {
             if (tip != null)
             {
@@ -208,9 +180,9 @@ namespace ClientConnect
             }
         }
 
-        private static void ShowTip(Control control, string text, int duration, bool balloon)
+        private static void ShowToolTip(Control control, string text, int duration, bool balloon)
         {
-            CloseAllTasks();
+            HideTip();
             if (control == null)
             {
                 return;

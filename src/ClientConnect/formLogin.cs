@@ -100,7 +100,7 @@ namespace ClientConnect
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = ClientManager.Instance.bbt;
+            this.Text = ClientManager.Instance.Title;
             this.ResumeLayout(false);
             this.PerformLayout();
         }

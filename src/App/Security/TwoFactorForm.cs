@@ -62,7 +62,7 @@ namespace App.Security
 		private void TwoFactorForm_Load(object sender, EventArgs e)
 		{
 			this.codeTextBox.Text = "";
-			ClientConnect.ClientManager.CloseAllTasks();
+			ClientConnect.ClientManager.HideTip();
 			this.RefreshView(true);
 		}
 		private void CodeTextBox_Enter(object sender, EventArgs e)
@@ -88,7 +88,7 @@ namespace App.Security
 			bool flag = this.codeTextBox.Text == "";
 			if (flag)
 			{
-				ClientManager.Instance.DontShowAgain(this.submitButton, "", 1000, true);
+				ClientManager.Instance.ShowTip(this.submitButton, "", 1000, true);
 			}
 			else
 			{
@@ -96,18 +96,18 @@ namespace App.Security
 				if (flag2)
 				{
 					string text = string.Empty;
-					bool flag3 = ClientManager.QueryPhone(this.codeTextBox.Text, "", ref text);
+					bool flag3 = ClientManager.CheckTwoFactorCode(this.codeTextBox.Text, "", ref text);
 					if (flag3)
 					{
-						ClientManager.CloseAllTasks();
-						ClientManager.Instance.DontShowAgain(this.submitButton, text, 1000, true);
+						ClientManager.HideTip();
+						ClientManager.Instance.ShowTip(this.submitButton, text, 1000, true);
 						this.codeTextBox.Text = "";
 						this.RefreshView(true);
 					}
 					else
 					{
-						ClientManager.CloseAllTasks();
-						ClientManager.Instance.Countdowner(this.submitButton, text, 1000, true);
+						ClientManager.HideTip();
+						ClientManager.Instance.ShowTip(this.submitButton, text, 1000, true);
 						this.codeTextBox.Text = "";
 						this.RefreshView(true);
 					}
@@ -115,18 +115,18 @@ namespace App.Security
 				else
 				{
 					string text2 = string.Empty;
-					bool flag4 = ClientManager.QueryPhone(this.codeTextBox.Text, "", ref text2);
+					bool flag4 = ClientManager.CheckTwoFactorCode(this.codeTextBox.Text, "", ref text2);
 					if (flag4)
 					{
-						ClientManager.CloseAllTasks();
-						ClientManager.Instance.DontShowAgain(this.submitButton, text2, 1000, true);
+						ClientManager.HideTip();
+						ClientManager.Instance.ShowTip(this.submitButton, text2, 1000, true);
 						this.codeTextBox.Text = "";
 						this.RefreshView(true);
 					}
 					else
 					{
-						ClientManager.CloseAllTasks();
-						ClientManager.Instance.Countdowner(this.submitButton, text2, 1000, true);
+						ClientManager.HideTip();
+						ClientManager.Instance.ShowTip(this.submitButton, text2, 1000, true);
 						this.codeTextBox.Text = "";
 						this.RefreshView(true);
 					}
@@ -138,14 +138,14 @@ namespace App.Security
 			bool flag = success;
 			if (flag)
 			{
-				ClientManager.CloseAllTasks();
-				ClientManager.Instance.DontShowAgain(this.submitButton, message, 1000, true);
+				ClientManager.HideTip();
+				ClientManager.Instance.ShowTip(this.submitButton, message, 1000, true);
 				this.codeTextBox.Text = "";
 			}
 			else
 			{
-				ClientManager.CloseAllTasks();
-				ClientManager.Instance.Countdowner(this.submitButton, message, 1000, true);
+				ClientManager.HideTip();
+				ClientManager.Instance.ShowTip(this.submitButton, message, 1000, true);
 				this.codeTextBox.Text = "";
 			}
 		}

@@ -104,7 +104,7 @@ namespace GunnyClient.RALVOTO
 
         private void PlayGame11_Load(object sender, EventArgs e)
         {
-            this.Text = ClientManager.Instance.bbt;
+            this.Text = ClientManager.Instance.Title;
             this.LoadServerList();
             this.StartAutoUpdate();
         }
@@ -131,7 +131,7 @@ namespace GunnyClient.RALVOTO
         {
             this.gameWindow.Visible = true;
             this.gameWindow.LoadMovie(url, token);
-            this.LastMoney = ClientManager.Instance.player.TotalMoney;
+            this.LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
         }
 
         private void dgl()

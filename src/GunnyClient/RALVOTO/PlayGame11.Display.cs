@@ -32,9 +32,9 @@ namespace GunnyClient.RALVOTO
                 {
                     try
                     {
-                        if (ClientManager.Instance.listnickname.Count() > 0)
+                        if (ClientManager.Instance.Characters.Count() > 0)
                         {
-                            foreach (ListNickName i in ClientManager.Instance.listnickname)
+                            foreach (ListNickName i in ClientManager.Instance.Characters)
                             {
                                 CurrentNickName = i.NickName;
                             }
@@ -46,11 +46,11 @@ namespace GunnyClient.RALVOTO
                     }
                     if (LastMoney > 0)
                     {
-                        if (ClientManager.Instance.player.TotalMoney > LastMoney)
+                        if (ClientManager.Instance.CurrentUser.TotalMoney > LastMoney)
                         {
-                            ClientManager.Instance.money_old = ClientManager.Instance.player.TotalMoney;
-                            LastMoney = ClientManager.Instance.player.TotalMoney;
-                            MoneyText = $"{ClientManager.Instance.player.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
+                            ClientManager.Instance.money_old = ClientManager.Instance.CurrentUser.TotalMoney;
+                            LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
+                            MoneyText = $"{ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
                             balanceButton.Text = MoneyText;
                             if (NickSuffix == null)
                             {
@@ -74,11 +74,11 @@ namespace GunnyClient.RALVOTO
                             return;
                         }
 
-                        else if (ClientManager.Instance.player.TotalMoney < LastMoney)
+                        else if (ClientManager.Instance.CurrentUser.TotalMoney < LastMoney)
                         {
-                            ClientManager.Instance.money_old = ClientManager.Instance.player.TotalMoney;
-                            LastMoney = ClientManager.Instance.player.TotalMoney;
-                            MoneyText = $"{ClientManager.Instance.player.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
+                            ClientManager.Instance.money_old = ClientManager.Instance.CurrentUser.TotalMoney;
+                            LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
+                            MoneyText = $"{ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
                             balanceButton.Text = MoneyText;
                             if (NickSuffix == null)
                             {
@@ -96,7 +96,7 @@ namespace GunnyClient.RALVOTO
                         }
                         else
                         {
-                            balanceButton.Text = ClientManager.Instance.player.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
+                            balanceButton.Text = ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
                             try
                             {
                                 new Thread(logo).Start();
@@ -118,7 +118,7 @@ namespace GunnyClient.RALVOTO
                     }
                     else
                     {
-                        balanceButton.Text = ClientManager.Instance.player.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
+                        balanceButton.Text = ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
                         if (NickSuffix == null)
                         {
                             avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
@@ -173,152 +173,152 @@ namespace GunnyClient.RALVOTO
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._49_asset_vipIcon_levelBig0;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 1)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._100_asset_seniorVipIcon_big_1;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 2)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._103_asset_seniorVipIcon_big_2;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 3)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._106_asset_seniorVipIcon_big_3;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 4)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._110_asset_seniorVipIcon_big_4;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 5)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._113_asset_seniorVipIcon_big_5;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 6)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._115_asset_seniorVipIcon_big_6;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 7)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._117_asset_seniorVipIcon_big_7;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 8)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._119_asset_seniorVipIcon_big_8;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 9)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources.asset_seniorVipIcon_big_9;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 10)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._199_asset_seniorVipIcon_big_10;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 11)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._197_asset_seniorVipIcon_big_11;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 12)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._196_asset_seniorVipIcon_big_12;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 13)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._34_asset_seniorVipIcon_big_13;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 14)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._32_asset_seniorVipIcon_big_14;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 15)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._30_asset_seniorVipIcon_big_15;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 16)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._200_asset_seniorVipIcon_big_16;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 17)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._203_asset_seniorVipIcon_big_17;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else if (ClientManager.Instance.player_vip.VIPLevel == 18)
                         {
                             ShowVipPanel();
                             vipIconBox.BackgroundImage = Resources._206_asset_seniorVipIcon_big_18;
-                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_levllold.Exp.ToString();
-                            expProgress.Maximum = ClientManager.Instance.player_levllold.Exp;
+                            vipLabel.Text = StringDecoder.Decode("CŽɴ̣иԡ") + ClientManager.Instance.player_vip.VIPExp.ToString() + "/" + ClientManager.Instance.player_vip_target.Exp.ToString();
+                            expProgress.Maximum = ClientManager.Instance.player_vip_target.Exp;
                             expProgress.Value = ClientManager.Instance.player_vip.VIPExp;
                         }
                         else

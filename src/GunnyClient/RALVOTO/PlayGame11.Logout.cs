@@ -12,12 +12,12 @@ using System.Resources;
 namespace GunnyClient.RALVOTO {
     public partial class PlayGame11 : Form {
         private void HandleLogoutClick(object sender, EventArgs e) {
-            ClientManager.Instance.beb();
+            ClientManager.Instance.EndSession();
             DialogResult answer = MessageBox.Show(StringDecoder.Decode(""), StringDecoder.Decode(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             bool confirmed = answer == DialogResult.Yes;
             bool shouldLogout = confirmed;
             while (shouldLogout) {
-                ClientManager.Instance.bba = null;
+                ClientManager.Instance.CurrentUser = null;
                 int readyState = gameWindow.FlashProperty_ReadyState;
                 bool isLoaded = readyState == 4;
                 bool shouldDispose = isLoaded;
@@ -125,7 +125,7 @@ namespace GunnyClient.RALVOTO {
         private void DeleteMatchingFolders(string path) {
             try {
                 string serverId = StringDecoder.Decode("");
-                using (List<GunnyClient.Config.Class.Config_Launcher_DefaultValue>.Enumerator enumerator = ClientManager.Instance.bbg.GetEnumerator()) {
+                using (List<GunnyClient.Config.Class.Config_Launcher_DefaultValue>.Enumerator enumerator = ClientManager.Instance.Settings.GetEnumerator()) {
                     while (enumerator.MoveNext()) {
                         var setting = enumerator.Current;
                         bool isMatch = setting.Code == StringDecoder.Decode("");

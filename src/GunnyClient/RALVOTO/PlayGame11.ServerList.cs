@@ -1,9 +1,9 @@
 /*
  * Fills the server selector and lays out the server buttons of a launcher form from the shared
- * server list held by ClientManager.Instance. LoadServerList first makes sure bbd has entries,
- * calling ClientManager.bcz() when it is empty. It then picks one server, either by the id in
- * bba.MoneyFrozen or, when that is zero, from bbd's positive ids, copies it into bbf and makes it
- * the only item in serverComboBox. A second pass over bbd maps each entry to one of six buttons by
+ * server list held by ClientManager.Instance. LoadServerList first makes sure Servers has entries,
+ * calling ClientManager.LoadServers() when it is empty. It then picks one server, either by the id in
+ * CurrentUser.MoneyFrozen or, when that is zero, from Servers's positive ids, copies it into SelectedServers and makes it
+ * the only item in serverComboBox. A second pass over Servers maps each entry to one of six buttons by
  * a key built from its ServerId. It places that button in a two-column grid by how many entries
  * remain, and the last two entries also fill the featured buttons and set defaultServerId and
  * alternateServerId.
@@ -24,60 +24,60 @@ namespace GunnyClient.RALVOTO
         /// <summary>
         /// Works in two phases. The first is a guarded selection phase whose every exception is
         /// swallowed, and the second is a layout phase outside the try that always runs afterwards,
-        /// reading bbd as the first phase left it. It touches Windows Forms controls directly, so
+        /// reading Servers as the first phase left it. It touches Windows Forms controls directly, so
         /// it must be called on the thread that owns the form.
         /// </summary>
         private void LoadServerList()
         {
             // The empty catch covers the whole selection phase. A failure anywhere in it leaves
-            // serverComboBox and bbf in whatever partly updated state they had reached, with no
+            // serverComboBox and SelectedServers in whatever partly updated state they had reached, with no
             // message shown, and execution continues with the layout phase.
             try
             {
-                // When bbd holds no entries it is filled from ClientManager.bcz() first, and the
+                // When Servers holds no entries it is filled from ClientManager.LoadServers() first, and the
                 // selection below runs on the freshly loaded list; it is skipped only when the
                 // server still lists nothing.
-                if (ClientManager.Instance.bbd.Count() == 0)
+                if (ClientManager.Instance.Servers.Count() == 0)
                 {
-                    ClientManager.Instance.bbd = ClientManager.bcz();
+                    ClientManager.Instance.Servers = ClientManager.LoadServers();
                 }
-                if (ClientManager.Instance.bbd.Count() != 0)
+                if (ClientManager.Instance.Servers.Count() != 0)
                 {
-                    // bba.MoneyFrozen is read here as a server id, and zero means no saved choice.
+                    // CurrentUser.MoneyFrozen is read here as a server id, and zero means no saved choice.
                     // The two branches below differ only in how they arrive at the id to look up;
                     // the copy and combo steps that follow are the same in both.
-                    int selectedServerId = ClientManager.Instance.bba.MoneyFrozen;
+                    int selectedServerId = ClientManager.Instance.CurrentUser.MoneyFrozen;
                     if (selectedServerId == 0)
                     {
-                        // Each entry with a positive ServerId rebuilds the combo and bbf from
+                        // Each entry with a positive ServerId rebuilds the combo and SelectedServers from
                         // scratch, so after the loop both hold only the last such entry in list
                         // order. Example: ids 0, 3, 7 in that order end with 7 selected. If no id
-                        // is positive, the combo and bbf are left as they were.
-                        foreach (Config_ListServer j in ClientManager.Instance.bbd)
+                        // is positive, the combo and SelectedServers are left as they were.
+                        foreach (Config_ListServer j in ClientManager.Instance.Servers)
                         {
                             if (j.ServerId > 0)
                             {
                                 selectedServerId = j.ServerId;
                                 // Looks the entry up by id instead of using j, so when ids repeat,
                                 // the earliest entry with that id is the one copied.
-                                Config_ListServer listooo = ClientManager.Instance.bbd.Where((Config_ListServer n) => n.ServerId == selectedServerId).FirstOrDefault();
+                                Config_ListServer listooo = ClientManager.Instance.Servers.Where((Config_ListServer n) => n.ServerId == selectedServerId).FirstOrDefault();
                                 serverComboBox.Items.Clear();
 
-                                // bbf is only cleared when it exists. The Add calls below
-                                // dereference it without a check, so a null bbf throws after the
+                                // SelectedServers is only cleared when it exists. The Add calls below
+                                // dereference it without a check, so a null SelectedServers throws after the
                                 // combo was already cleared, and the empty catch absorbs that
                                 // exception.
-                                if (ClientManager.Instance.bbf != null)
+                                if (ClientManager.Instance.SelectedServers != null)
                                 {
-                                    ClientManager.Instance.bbf.Clear();
+                                    ClientManager.Instance.SelectedServers.Clear();
                                 }
 
 
                                 if (listooo != null)
                                 {
-                                    // A new Config_ListServer is built field by field, so bbf
+                                    // A new Config_ListServer is built field by field, so SelectedServers
                                     // receives a separate object rather than the instance stored
-                                    // in bbd. Only the eight fields copied here carry over.
+                                    // in Servers. Only the eight fields copied here carry over.
                                     Config_ListServer serverInfoooo = new Config_ListServer();
                                     serverInfoooo.ServerId = listooo.ServerId;
                                     serverInfoooo.Name = listooo.Name;
@@ -90,7 +90,7 @@ namespace GunnyClient.RALVOTO
                                     // bool.Parse accepts both.
                                     serverInfoooo.Offline = bool.Parse(listooo.Offline.ToString());
                                     serverInfoooo.MaintenanceNotice = listooo.MaintenanceNotice;
-                                    ClientManager.Instance.bbf.Add(serverInfoooo);
+                                    ClientManager.Instance.SelectedServers.Add(serverInfoooo);
                                     // The combo is cleared again right before the add, so it ends
                                     // with exactly one item, the chosen server's name.
                                     serverComboBox.Items.Clear();
@@ -99,9 +99,9 @@ namespace GunnyClient.RALVOTO
                                 else
                                 {
                                     // This is the fallback when the id lookup finds nothing: the
-                                    // first entry of bbd is copied instead, with the same eight
+                                    // first entry of Servers is copied instead, with the same eight
                                     // fields.
-                                    listooo = ClientManager.Instance.bbd.FirstOrDefault();
+                                    listooo = ClientManager.Instance.Servers.FirstOrDefault();
                                     Config_ListServer serverInfoa = new Config_ListServer();
                                     serverInfoa.ServerId = listooo.ServerId;
                                     serverInfoa.Name = listooo.Name;
@@ -111,7 +111,7 @@ namespace GunnyClient.RALVOTO
                                     serverInfoa.Configxmllocal = listooo.Configxmllocal;
                                     serverInfoa.Offline = bool.Parse(listooo.Offline.ToString());
                                     serverInfoa.MaintenanceNotice = listooo.MaintenanceNotice;
-                                    ClientManager.Instance.bbf.Add(serverInfoa);
+                                    ClientManager.Instance.SelectedServers.Add(serverInfoa);
                                     serverComboBox.Items.Clear();
                                     serverComboBox.Items.Add(listooo.Name);
                                 }
@@ -126,9 +126,9 @@ namespace GunnyClient.RALVOTO
                     }
                     else
                     {
-                        // Pauses the calling thread for three seconds when bbd is empty at this
+                        // Pauses the calling thread for three seconds when Servers is empty at this
                         // point. The counts below are read again after the pause.
-                        if (ClientManager.Instance.bbd.Count() == 0)
+                        if (ClientManager.Instance.Servers.Count() == 0)
                         {
                             Thread.Sleep(3000);
                         }
@@ -140,11 +140,11 @@ namespace GunnyClient.RALVOTO
                         // id is used as is. Example: four entries without id 6 and a saved id of 6
                         // give the last positive id. A saved id of 6 that an entry has, or of 3 with
                         // four entries, is used directly.
-                        if (ClientManager.Instance.bbd.Count() < ClientManager.Instance.bba.MoneyFrozen && !ClientManager.Instance.bbd.Any((Config_ListServer n) => n.ServerId == ClientManager.Instance.bba.MoneyFrozen))
+                        if (ClientManager.Instance.Servers.Count() < ClientManager.Instance.CurrentUser.MoneyFrozen && !ClientManager.Instance.Servers.Any((Config_ListServer n) => n.ServerId == ClientManager.Instance.CurrentUser.MoneyFrozen))
                         {
                             // The loop never stops early, so each positive id overwrites the
                             // previous one and the last one in list order remains.
-                            foreach (Config_ListServer j in ClientManager.Instance.bbd)
+                            foreach (Config_ListServer j in ClientManager.Instance.Servers)
                             {
                                 if (j.ServerId > 0)
                                 {
@@ -154,29 +154,29 @@ namespace GunnyClient.RALVOTO
                         }
                         else
                         {
-                            pickedServerId = ClientManager.Instance.bba.MoneyFrozen;
+                            pickedServerId = ClientManager.Instance.CurrentUser.MoneyFrozen;
                         }
 
-                        // When pickedServerId is absent from bbd, the else branch below copies the
+                        // When pickedServerId is absent from Servers, the else branch below copies the
                         // first entry instead. Example: a saved id of 2 with a list holding ids 1,
                         // 3, 5, 7 passes the count check, finds no match and selects the entry
                         // with id 1.
-                        Config_ListServer listxxxx = ClientManager.Instance.bbd.Where((Config_ListServer n) => n.ServerId == pickedServerId).FirstOrDefault();
+                        Config_ListServer listxxxx = ClientManager.Instance.Servers.Where((Config_ListServer n) => n.ServerId == pickedServerId).FirstOrDefault();
                         serverComboBox.Items.Clear();
 
-                        // This is the same reset as in the zero-id branch: bbf is emptied before
+                        // This is the same reset as in the zero-id branch: SelectedServers is emptied before
                         // the single copy is added, so after this method it holds at most one
                         // entry.
-                        if (ClientManager.Instance.bbf != null)
+                        if (ClientManager.Instance.SelectedServers != null)
                         {
-                            ClientManager.Instance.bbf.Clear();
+                            ClientManager.Instance.SelectedServers.Clear();
                         }
 
 
                         if (listxxxx != null)
                         {
                             // This is a field-by-field copy into a fresh object, the same as the
-                            // other three copy blocks. A field that must reach bbf has to be
+                            // other three copy blocks. A field that must reach SelectedServers has to be
                             // copied in all four.
                             Config_ListServer serverInfoxxxx = new Config_ListServer();
                             serverInfoxxxx.ServerId = listxxxx.ServerId;
@@ -187,16 +187,16 @@ namespace GunnyClient.RALVOTO
                             serverInfoxxxx.Configxmllocal = listxxxx.Configxmllocal;
                             serverInfoxxxx.Offline = bool.Parse(listxxxx.Offline.ToString());
                             serverInfoxxxx.MaintenanceNotice = listxxxx.MaintenanceNotice;
-                            ClientManager.Instance.bbf.Add(serverInfoxxxx);
+                            ClientManager.Instance.SelectedServers.Add(serverInfoxxxx);
                             serverComboBox.Items.Clear();
                             serverComboBox.Items.Add(listxxxx.Name);
                         }
                         else
                         {
-                            // FirstOrDefault returns null on an empty bbd. The property reads
+                            // FirstOrDefault returns null on an empty Servers. The property reads
                             // below would then throw into the empty catch, leaving the combo
                             // empty.
-                            listxxxx = ClientManager.Instance.bbd.FirstOrDefault();
+                            listxxxx = ClientManager.Instance.Servers.FirstOrDefault();
                             Config_ListServer serverInfoxxxxx = new Config_ListServer();
                             serverInfoxxxxx.ServerId = listxxxx.ServerId;
                             serverInfoxxxxx.Name = listxxxx.Name;
@@ -206,7 +206,7 @@ namespace GunnyClient.RALVOTO
                             serverInfoxxxxx.Configxmllocal = listxxxx.Configxmllocal;
                             serverInfoxxxxx.Offline = bool.Parse(listxxxx.Offline.ToString());
                             serverInfoxxxxx.MaintenanceNotice = listxxxx.MaintenanceNotice;
-                            ClientManager.Instance.bbf.Add(serverInfoxxxxx);
+                            ClientManager.Instance.SelectedServers.Add(serverInfoxxxxx);
                             serverComboBox.Items.Clear();
                             serverComboBox.Items.Add(listxxxx.Name);
                         }
@@ -222,9 +222,9 @@ namespace GunnyClient.RALVOTO
             }
 
 
-            // The layout phase runs whether or not the selection phase completed. It reads bbd by
-            // reference, so a list just loaded by bcz() is laid out on the same call.
-            List<Config_ListServer> cbdListServer = ClientManager.Instance.bbd;
+            // The layout phase runs whether or not the selection phase completed. It reads Servers by
+            // reference, so a list just loaded by LoadServers() is laid out on the same call.
+            List<Config_ListServer> cbdListServer = ClientManager.Instance.Servers;
             // cbs counts the entries already processed. It starts at zero and is incremented at
             // the end of each pass, and it drives x, the number of entries left including the
             // current one.
@@ -263,7 +263,7 @@ namespace GunnyClient.RALVOTO
                 // ServerButton8 down to ServerButton3. An entry whose key matches none of them
                 // gets no button but still advances cbs and cbsc.
                 string comboBoxServerIDa = StringDecoder.Decode("fŷɬ͞") + serverLista.ServerId.ToString();
-                // x counts entries from the end of bbd: the last entry has x equal to 1, the one
+                // x counts entries from the end of Servers: the last entry has x equal to 1, the one
                 // before it 2, and so on. Example: with five entries, the first has x = 5 - 0 = 5
                 // and the fourth has x = 5 - 3 = 2.
                 int x = cbdListServer.Count - cbs;
@@ -273,7 +273,7 @@ namespace GunnyClient.RALVOTO
                 // the list. Any x of 6 or more shares the last cell at (415, 384).
                 if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а"))
                 {
-                    // x == 1 is the last entry in bbd. Besides taking its grid cell, it is shown
+                    // x == 1 is the last entry in Servers. Besides taking its grid cell, it is shown
                     // on the featured ServerButton2 at (58, 83), and its ServerId becomes
                     // defaultServerId.
                     if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝а")) && x == 1)
@@ -403,7 +403,7 @@ namespace GunnyClient.RALVOTO
                 }
                 else if (comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г"))
                 {
-                    // If two entries produce this same key, the later one in bbd overwrites this
+                    // If two entries produce this same key, the later one in Servers overwrites this
                     // button's location, text and image, because each key maps to exactly one
                     // control.
                     if ((comboBoxServerIDa == StringDecoder.Decode("gŰɭ͝г")) && x == 1)

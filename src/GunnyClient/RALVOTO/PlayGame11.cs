@@ -35,13 +35,13 @@ namespace GunnyClient.RALVOTO
 
         private void ResetToLoginPanel(object sender, EventArgs e)
         {
-            ClientConnect.ClientManager.Instance.beb();
-            ClientConnect.ClientManager.Instance.bbp = null;
+            ClientConnect.ClientManager.Instance.EndSession();
+            ClientConnect.ClientManager.Instance.PlayKey = null;
             if (!this.loginPanel.Visible)
             {
                 try
                 {
-                    ClientConnect.ClientManager.bcz();
+                    ClientConnect.ClientManager.LoadServers();
                 }
                 catch
                 {
@@ -63,7 +63,7 @@ namespace GunnyClient.RALVOTO
 
         public void StartAutoUpdate()
         {
-            if (ClientConnect.ClientManager.Instance.bbg != null)
+            if (ClientConnect.ClientManager.Instance.Settings != null)
             {
                 try
                 {
@@ -72,7 +72,7 @@ namespace GunnyClient.RALVOTO
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.DownloadPath = StringDecoder.Decode("ਰඓཎ");
-                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
+                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.Settings)
                         {
                             if (!(defaultValue.Code == StringDecoder.Decode("஑ฒ")))
                             {
@@ -85,11 +85,11 @@ namespace GunnyClient.RALVOTO
                 }
                 catch
                 {
-                    ClientConnect.ClientManager.bcw();
+                    ClientConnect.ClientManager.LoadSettings();
                 }
                 return;
             }
-            ClientConnect.ClientManager.bcw();
+            ClientConnect.ClientManager.LoadSettings();
         }
 
         private void HandleUpdateAvailable(UpdateInfoEventArgs args)
@@ -127,12 +127,12 @@ namespace GunnyClient.RALVOTO
 
         private void OnServerSelected(object sender, EventArgs e)
         {
-            if (ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].ServerId == 0)
+            if (ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].ServerId == 0)
             {
-                ClientConnect.ClientManager.Instance.bec(StringDecoder.Decode("ਸ඀"), 3000, true);
+                ClientConnect.ClientManager.Instance.ShowTip(StringDecoder.Decode("ਸ඀"), 3000, true);
                 return;
             }
-            if (ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].Offline)
+            if (ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].Offline)
             {
                 try
                 {
@@ -146,7 +146,7 @@ namespace GunnyClient.RALVOTO
                         overlay.Size = Size;
                         overlay.Location = Location;
                         overlay.ShowInTaskbar = false;
-                        notice.crx = ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].MaintenanceNotice;
+                        notice.crx = ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].MaintenanceNotice;
                         overlay.Show();
                         notice.Owner = overlay;
                         notice.Top = Top + (Height / 2 - notice.Height / 2);
@@ -160,7 +160,7 @@ namespace GunnyClient.RALVOTO
                 }
                 return;
             }
-            int serverId = ClientConnect.ClientManager.Instance.bbf[serverComboBox.SelectedIndex].ServerId;
+            int serverId = ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].ServerId;
             if (serverId > 0)
             {
                 ConnectToServer(serverId);
@@ -218,7 +218,7 @@ namespace GunnyClient.RALVOTO
             context.djr = serverId;
             context.djs = this;
             this.menuGradientPanel.Hide();
-            if (ClientConnect.ClientManager.Instance.bbg != null)
+            if (ClientConnect.ClientManager.Instance.Settings != null)
             {
                 try
                 {
@@ -227,7 +227,7 @@ namespace GunnyClient.RALVOTO
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.DownloadPath = StringDecoder.Decode("ਰඓཎ");
-                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.bbg)
+                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.Settings)
                         {
                             if (!(defaultValue.Code == StringDecoder.Decode("஑ฒ")))
                             {
@@ -240,18 +240,18 @@ namespace GunnyClient.RALVOTO
                 }
                 catch
                 {
-                    ClientConnect.ClientManager.bcw();
+                    ClientConnect.ClientManager.LoadSettings();
                 }
             }
             else
             {
-                ClientConnect.ClientManager.bcw();
+                ClientConnect.ClientManager.LoadSettings();
             }
             try
             {
-                if (ClientConnect.ClientManager.Instance.bbd.Count != 0)
+                if (ClientConnect.ClientManager.Instance.Servers.Count != 0)
                 {
-                    List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.bbd;
+                    List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.Servers;
                     foreach (Config_ListServer server in servers)
                     {
                         if (context.djr != server.ServerId)
@@ -289,9 +289,9 @@ namespace GunnyClient.RALVOTO
                         }
                         Console.WriteLine(StringDecoder.Decode("ਯඩ") + server.RequestLink + StringDecoder.Decode("ਰ"));
                         string requestResult = string.Empty;
-                        if (!ClientConnect.ClientManager.bdb(server.ServerId, server.RequestLink, ref requestResult))
+                        if (!ClientConnect.ClientManager.RequestPlayKey(server.ServerId, server.RequestLink, ref requestResult))
                         {
-                            ClientConnect.ClientManager.Instance.beh(serverComboBox, requestResult, 1000, true);
+                            ClientConnect.ClientManager.Instance.ShowTip(serverComboBox, requestResult, 1000, true);
                             return;
                         }
                         try
@@ -306,8 +306,8 @@ namespace GunnyClient.RALVOTO
                         {
                         }
                         loginPanel.Visible = false;
-                        ClientConnect.ClientManager.Instance.bbp = requestResult;
-                        ClientConnect.ClientManager.Instance.bbr = context.djr;
+                        ClientConnect.ClientManager.Instance.PlayKey = requestResult;
+                        ClientConnect.ClientManager.Instance.CurrentServerId = context.djr;
                         ServerButton8.Enabled = false;
                         ServerButton7.Enabled = false;
                         ServerButton6.Enabled = false;
@@ -335,7 +335,7 @@ namespace GunnyClient.RALVOTO
             }
             catch (Exception ex)
             {
-                ClientConnect.ClientManager.Instance.beh(serverComboBox, ex.Message, 1000, true);
+                ClientConnect.ClientManager.Instance.ShowTip(serverComboBox, ex.Message, 1000, true);
             }
         }
 
@@ -414,7 +414,7 @@ namespace GunnyClient.RALVOTO
         public string BuildSessionToken(string key, string config)
         {
             string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
-            string text2 = StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
+            string text2 = StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.CurrentUser.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
             string result;
             for (; ; )
             {
@@ -427,7 +427,7 @@ namespace GunnyClient.RALVOTO
         {
             Random random = new Random();
             string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
-            string text2 = flash + StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.bba.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
+            string text2 = flash + StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.CurrentUser.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
             string text3 = text2;
             string result;
             for (; ; )
@@ -441,10 +441,10 @@ namespace GunnyClient.RALVOTO
         private void PrepareServerLaunch(int serverId)
         {
             PlayGame11.launchServerId = serverId;
-            PlayGame11.launchUserName = ClientConnect.ClientManager.Instance.bba.UserName;
+            PlayGame11.launchUserName = ClientConnect.ClientManager.Instance.CurrentUser.UserName;
             try
             {
-                List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.bbd;
+                List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.Servers;
                 foreach (Config_ListServer current in servers)
                 {
                     if (current.ServerId != serverId)
@@ -454,7 +454,7 @@ namespace GunnyClient.RALVOTO
                     NickSuffix = current.Name.ToString();
                     try
                     {
-                        foreach (Config_Launcher_DefaultValue config_Launcher_DefaultValue in ClientConnect.ClientManager.Instance.bbg)
+                        foreach (Config_Launcher_DefaultValue config_Launcher_DefaultValue in ClientConnect.ClientManager.Instance.Settings)
                         {
                             if (config_Launcher_DefaultValue.Code == StringDecoder.Decode("஑ฒ") && bool.TryParse(config_Launcher_DefaultValue.Value, out bool keepAlive) && keepAlive)
                             {
@@ -470,8 +470,8 @@ namespace GunnyClient.RALVOTO
                         try
                         {
                             launchUrl = BuildLaunchUrl(flashLink.ToString());
-                            sessionToken = BuildSessionToken(ClientConnect.ClientManager.Instance.bbp, configXml);
-                            launchArguments = BuildLaunchArguments(ClientConnect.ClientManager.Instance.bbp, flashLink.ToString(), configXml);
+                            sessionToken = BuildSessionToken(ClientConnect.ClientManager.Instance.PlayKey, configXml);
+                            launchArguments = BuildLaunchArguments(ClientConnect.ClientManager.Instance.PlayKey, flashLink.ToString(), configXml);
                         }
                         catch
                         {
@@ -511,17 +511,17 @@ namespace GunnyClient.RALVOTO
                                     Application.DoEvents();
                                 }
                             }
-                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.bbe) != 0)
+                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.Characters) != 0)
                             {
-                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.bbe)
+                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.Characters)
                                 {
                                     CurrentNickName = nickName.NickName;
-                                    SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.Decode("ਜ") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix);
+                                    SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.Title + StringDecoder.Decode("ਜ") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix);
                                 }
                             }
                             else
                             {
-                                SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.bbt + StringDecoder.Decode("ਜ") + CurrentNickName + StringDecoder.Decode("ਜ") + NickSuffix);
+                                SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.Title + StringDecoder.Decode("ਜ") + CurrentNickName + StringDecoder.Decode("ਜ") + NickSuffix);
                             }
                             gameProcess.WaitForExit();
                             loginPanel.Visible = true;
@@ -561,9 +561,9 @@ namespace GunnyClient.RALVOTO
                         }
                         try
                         {
-                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.bbe) != 0)
+                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.Characters) != 0)
                             {
-                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.bbe)
+                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.Characters)
                                 {
                                     CurrentNickName = nickName.NickName;
                                     avatarBox.Image = RenderTextImage(StringDecoder.Decode("਒") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix, new Font(StringDecoder.Decode("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
