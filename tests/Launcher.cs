@@ -28,7 +28,7 @@ namespace Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                (form as PlayGame11)?.Call("dgl");
+                (form as PlayGame11)?.Call("StopTimers");
                 form.Dispose();
             }
             server?.Stop();

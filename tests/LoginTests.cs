@@ -17,8 +17,8 @@ namespace Tests
             PlayGame11 game = Application.OpenForms.OfType<PlayGame11>().Single();
             Assert.False(login.Visible);
             Assert.True(game.Visible);
-            Assert.Equal("player1", formLogin.asy);
-            Assert.True(formLogin.atg);
+            Assert.Equal("player1", formLogin.SignedInUser);
+            Assert.True(formLogin.CheckForUpdates);
             Assert.Equal("player1", ClientManager.Instance.CurrentUser.UserName);
             Assert.Equal(new object[] { "S1 - Online" }, game.serverComboBox.Items.Cast<object>());
         }

@@ -14,7 +14,7 @@ namespace Tests
     {
         private static Button[] ServerButtons(PlayGame11 game)
         {
-            return new[] { game.ServerButton1, game.ServerButton2, game.ServerButton3, game.ServerButton4, game.ServerButton5, game.ServerButton6, game.ServerButton7, game.ServerButton8 };
+            return new[] { game.alternateServerButton, game.defaultServerButton, game.server6Button, game.server5Button, game.server4Button, game.server3Button, game.server2Button, game.server1Button };
         }
 
         [Fact]
@@ -27,7 +27,7 @@ namespace Tests
             Assert.Contains("player1", game.gameWindow.FlashVars);
             Assert.Contains(ClientManager.Instance.PlayKey, game.gameWindow.FlashVars);
             Assert.True(game.gameWindow.Visible);
-            Assert.False(game.loginPanel.Visible);
+            Assert.False(game.serverPanel.Visible);
             Assert.All(ServerButtons(game), button => Assert.False(button.Enabled));
             Assert.Equal(1, ClientManager.Instance.CurrentServerId);
             Assert.Equal("150,000$", game.balanceButton.Text);
@@ -39,11 +39,11 @@ namespace Tests
             PlayGame11 game = Launcher.SignIn("newbie", "welcome1");
             string notice = null;
 
-            Launcher.WhenOpen<FormThongBao>(form => { notice = form.crx; form.Close(); }, () => game.Call("OnServerSelected", game.playButton, EventArgs.Empty));
+            Launcher.WhenOpen<FormThongBao>(form => { notice = form.NoticeText; form.Close(); }, () => game.Call("OnServerSelected", game.playButton, EventArgs.Empty));
 
             Assert.Equal("Server 2 is under maintenance until 18:00.", notice);
             Assert.Equal(0, game.gameWindow.FlashProperty_ReadyState);
-            Assert.True(game.loginPanel.Visible);
+            Assert.True(game.serverPanel.Visible);
         }
 
         [Fact]
@@ -58,7 +58,7 @@ namespace Tests
 
             Assert.Equal(0, game.gameWindow.FlashProperty_ReadyState);
             Assert.Null(ClientManager.Instance.PlayKey);
-            Assert.True(game.loginPanel.Visible);
+            Assert.True(game.serverPanel.Visible);
         }
 
         [Fact]
@@ -69,7 +69,7 @@ namespace Tests
             game.menuButton.PerformClick();
             game.serversButton.PerformClick();
 
-            Assert.True(game.loginPanel.Visible);
+            Assert.True(game.serverPanel.Visible);
             Assert.All(ServerButtons(game), button => Assert.True(button.Enabled));
             Assert.Null(ClientManager.Instance.PlayKey);
             Assert.Equal(new object[] { "S1 - Online" }, game.serverComboBox.Items.Cast<object>());
@@ -82,7 +82,7 @@ namespace Tests
 
             Assert.True(game.keepAliveTimer.Enabled);
             Assert.Equal(30000.0, game.keepAliveTimer.Interval);
-            game.Call("dis", game.keepAliveTimer, null);
+            game.Call("SendKeepAlive", game.keepAliveTimer, null);
             Assert.True(Launcher.Server.LastKeepAlive("player1") > DateTime.UtcNow.AddMinutes(-1));
         }
 

@@ -5,7 +5,6 @@
 using System;
 using System.Threading;
 using System.Windows.Forms;
-using ClientConnect;
 
 namespace ClientConnect
 {
@@ -17,12 +16,12 @@ namespace ClientConnect
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Thread sslThread = new Thread(() => ClientManager.Instance.Connect());
-            sslThread.SetApartmentState(ApartmentState.STA);
-            sslThread.Start();
+            Thread connectThread = new Thread(() => ClientManager.Instance.Connect());
+            connectThread.SetApartmentState(ApartmentState.STA);
+            connectThread.Start();
             // Join blocks Main until Connect returns, so the login form opens only after that call
             // finishes.
-            sslThread.Join();
+            connectThread.Join();
 
             Application.Run(new formLogin());
         }

@@ -14,12 +14,12 @@ namespace ClientConnect
         /// <summary>
         /// The signed-in user's name.
         /// </summary>
-        public static string asy;
+        public static string SignedInUser;
 
         /// <summary>
         /// Set by a successful login: the launcher then checks for updates.
         /// </summary>
-        public static bool atg;
+        public static bool CheckForUpdates;
 
         internal TextBox userTextBox;
 
@@ -46,8 +46,8 @@ namespace ClientConnect
                 this.messageLabel.Text = message;
                 return;
             }
-            formLogin.asy = this.userTextBox.Text;
-            formLogin.atg = true;
+            formLogin.SignedInUser = this.userTextBox.Text;
+            formLogin.CheckForUpdates = true;
             PlayGame11 game = new PlayGame11();
             game.FormClosed += new FormClosedEventHandler(this.Game_FormClosed);
             this.Hide();

@@ -66,17 +66,17 @@ namespace GunnyClient.RALVOTO
 
         internal readonly string dataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GunnyClient", "Data");
 
-        internal Panel loginPanel;
+        internal Panel serverPanel;
         internal ComboBox serverComboBox;
         internal Button playButton;
-        internal Button ServerButton1;
-        internal Button ServerButton2;
-        internal Button ServerButton3;
-        internal Button ServerButton4;
-        internal Button ServerButton5;
-        internal Button ServerButton6;
-        internal Button ServerButton7;
-        internal Button ServerButton8;
+        internal Button alternateServerButton;
+        internal Button defaultServerButton;
+        internal Button server6Button;
+        internal Button server5Button;
+        internal Button server4Button;
+        internal Button server3Button;
+        internal Button server2Button;
+        internal Button server1Button;
         internal CheckBox hideWindowToggle;
         internal FlashPlayerControl gameWindow;
         internal Panel topPanel;
@@ -127,20 +127,20 @@ namespace GunnyClient.RALVOTO
         /// Shows the game window and loads the game into it; the balance seen now is the one that
         /// later changes are measured against.
         /// </summary>
-        private void dgk(string url, string token)
+        private void LoadGame(string url, string token)
         {
             this.gameWindow.Visible = true;
             this.gameWindow.LoadMovie(url, token);
             this.LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
         }
 
-        private void dgl()
+        private void StopTimers()
         {
             this.keepAliveTimer?.Stop();
             this.pageRefreshTimer?.Stop();
         }
 
-        private void dir(object sender, ElapsedEventArgs e)
+        private void RefreshBalance(object sender, ElapsedEventArgs e)
         {
             try
             {
@@ -152,7 +152,7 @@ namespace GunnyClient.RALVOTO
             }
         }
 
-        private void dis(object sender, ElapsedEventArgs e)
+        private void SendKeepAlive(object sender, ElapsedEventArgs e)
         {
             try
             {
@@ -166,7 +166,7 @@ namespace GunnyClient.RALVOTO
         /// <summary>
         /// Loads the VIP record and shows it; an account with none leaves the VIP panel as it is.
         /// </summary>
-        private void logo()
+        private void RefreshVip()
         {
             try
             {
@@ -183,26 +183,22 @@ namespace GunnyClient.RALVOTO
 
         private sealed class LaunchContext
         {
-            public int djr;
+            public int serverId;
 
-            public PlayGame11 djs;
+            public PlayGame11 form;
 
-            public ThreadStart djt;
-
-            public ThreadStart dju;
-
-            internal void djv()
+            internal void LoadCharacters()
             {
                 try
                 {
-                    ClientManager.Instance.LoadCharacters(this.djr);
+                    ClientManager.Instance.LoadCharacters(this.serverId);
                 }
                 catch
                 {
                 }
             }
 
-            internal void djw()
+            internal void LoadAccountAndVip()
             {
                 try
                 {
@@ -217,30 +213,30 @@ namespace GunnyClient.RALVOTO
 
         private sealed class RestartContext
         {
-            public PlayGame11 dkc;
+            public PlayGame11 form;
 
-            public bool dkd;
+            public bool restart;
 
-            internal void dke()
+            internal void Run()
             {
-                this.dkc.RestartApplication(this.dkd);
+                this.form.RestartApplication(this.restart);
             }
         }
 
         private void InitializeComponent()
         {
-            this.loginPanel = new Panel();
+            this.serverPanel = new Panel();
             this.serverComboBox = new ComboBox();
             this.playButton = new Button();
             this.hideWindowToggle = new CheckBox();
-            this.ServerButton1 = new Button();
-            this.ServerButton2 = new Button();
-            this.ServerButton3 = new Button();
-            this.ServerButton4 = new Button();
-            this.ServerButton5 = new Button();
-            this.ServerButton6 = new Button();
-            this.ServerButton7 = new Button();
-            this.ServerButton8 = new Button();
+            this.alternateServerButton = new Button();
+            this.defaultServerButton = new Button();
+            this.server6Button = new Button();
+            this.server5Button = new Button();
+            this.server4Button = new Button();
+            this.server3Button = new Button();
+            this.server2Button = new Button();
+            this.server1Button = new Button();
             this.gameWindow = new FlashPlayerControl();
             this.topPanel = new Panel();
             this.avatarBox = new PictureBox();
@@ -254,27 +250,27 @@ namespace GunnyClient.RALVOTO
             this.serversButton = new Button();
             this.logoutButton = new Button();
             this.twoFactorButton = new Button();
-            this.loginPanel.SuspendLayout();
+            this.serverPanel.SuspendLayout();
             this.topPanel.SuspendLayout();
             this.menuGradientPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)this.avatarBox).BeginInit();
             ((System.ComponentModel.ISupportInitialize)this.vipIconBox).BeginInit();
             this.SuspendLayout();
-            this.loginPanel.Anchor = AnchorStyles.None;
-            this.loginPanel.BackColor = Color.FromArgb(40, 44, 70);
-            this.loginPanel.Controls.Add(this.serverComboBox);
-            this.loginPanel.Controls.Add(this.playButton);
-            this.loginPanel.Controls.Add(this.hideWindowToggle);
-            this.loginPanel.Controls.Add(this.ServerButton1);
-            this.loginPanel.Controls.Add(this.ServerButton2);
-            this.loginPanel.Controls.Add(this.ServerButton3);
-            this.loginPanel.Controls.Add(this.ServerButton4);
-            this.loginPanel.Controls.Add(this.ServerButton5);
-            this.loginPanel.Controls.Add(this.ServerButton6);
-            this.loginPanel.Controls.Add(this.ServerButton7);
-            this.loginPanel.Controls.Add(this.ServerButton8);
-            this.loginPanel.Location = new Point(110, 70);
-            this.loginPanel.Size = new Size(700, 450);
+            this.serverPanel.Anchor = AnchorStyles.None;
+            this.serverPanel.BackColor = Color.FromArgb(40, 44, 70);
+            this.serverPanel.Controls.Add(this.serverComboBox);
+            this.serverPanel.Controls.Add(this.playButton);
+            this.serverPanel.Controls.Add(this.hideWindowToggle);
+            this.serverPanel.Controls.Add(this.alternateServerButton);
+            this.serverPanel.Controls.Add(this.defaultServerButton);
+            this.serverPanel.Controls.Add(this.server6Button);
+            this.serverPanel.Controls.Add(this.server5Button);
+            this.serverPanel.Controls.Add(this.server4Button);
+            this.serverPanel.Controls.Add(this.server3Button);
+            this.serverPanel.Controls.Add(this.server2Button);
+            this.serverPanel.Controls.Add(this.server1Button);
+            this.serverPanel.Location = new Point(110, 70);
+            this.serverPanel.Size = new Size(700, 450);
             this.serverComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.serverComboBox.Location = new Point(200, 170);
             this.serverComboBox.Size = new Size(200, 21);
@@ -287,15 +283,15 @@ namespace GunnyClient.RALVOTO
             this.hideWindowToggle.Location = new Point(200, 200);
             this.hideWindowToggle.Size = new Size(300, 20);
             this.hideWindowToggle.Text = "Play in the game client";
-            this.ServerButton2.Click += new EventHandler(this.OnDefaultServerClick);
-            this.ServerButton1.Click += new EventHandler(this.OnAlternateServerClick);
-            this.ServerButton8.Click += new EventHandler(this.OnServer1Click);
-            this.ServerButton7.Click += new EventHandler(this.OnServer2Click);
-            this.ServerButton6.Click += new EventHandler(this.OnServer3Click);
-            this.ServerButton5.Click += new EventHandler(this.OnServer4Click);
-            this.ServerButton4.Click += new EventHandler(this.OnServer5Click);
-            this.ServerButton3.Click += new EventHandler(this.OnServer6Click);
-            foreach (Button button in new Button[] { this.ServerButton1, this.ServerButton2, this.ServerButton3, this.ServerButton4, this.ServerButton5, this.ServerButton6, this.ServerButton7, this.ServerButton8 })
+            this.defaultServerButton.Click += new EventHandler(this.OnDefaultServerClick);
+            this.alternateServerButton.Click += new EventHandler(this.OnAlternateServerClick);
+            this.server1Button.Click += new EventHandler(this.OnServer1Click);
+            this.server2Button.Click += new EventHandler(this.OnServer2Click);
+            this.server3Button.Click += new EventHandler(this.OnServer3Click);
+            this.server4Button.Click += new EventHandler(this.OnServer4Click);
+            this.server5Button.Click += new EventHandler(this.OnServer5Click);
+            this.server6Button.Click += new EventHandler(this.OnServer6Click);
+            foreach (Button button in new Button[] { this.alternateServerButton, this.defaultServerButton, this.server6Button, this.server5Button, this.server4Button, this.server3Button, this.server2Button, this.server1Button })
             {
                 button.BackColor = Color.White;
                 button.ImageAlign = ContentAlignment.MiddleLeft;
@@ -353,7 +349,7 @@ namespace GunnyClient.RALVOTO
             this.serversButton.Location = new Point(5, 5);
             this.serversButton.Size = new Size(150, 30);
             this.serversButton.Text = "Servers";
-            this.serversButton.Click += new EventHandler(this.ResetToLoginPanel);
+            this.serversButton.Click += new EventHandler(this.ToggleServerPanel);
             this.twoFactorButton.BackColor = Color.White;
             this.twoFactorButton.Location = new Point(5, 40);
             this.twoFactorButton.Size = new Size(150, 30);
@@ -367,13 +363,13 @@ namespace GunnyClient.RALVOTO
             this.BackColor = Color.FromArgb(16, 18, 30);
             this.ClientSize = new Size(920, 560);
             this.Controls.Add(this.menuGradientPanel);
-            this.Controls.Add(this.loginPanel);
+            this.Controls.Add(this.serverPanel);
             this.Controls.Add(this.gameWindow);
             this.Controls.Add(this.topPanel);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Load += new EventHandler(this.PlayGame11_Load);
             this.MouseDoubleClick += new MouseEventHandler(this.ToggleMaximize);
-            this.loginPanel.ResumeLayout(false);
+            this.serverPanel.ResumeLayout(false);
             this.topPanel.ResumeLayout(false);
             this.menuGradientPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)this.avatarBox).EndInit();

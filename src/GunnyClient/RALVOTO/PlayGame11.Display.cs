@@ -63,7 +63,7 @@ namespace GunnyClient.RALVOTO
                             ClientManager.Instance.UpdateLabelText(MoneyButton, $"{MoneyText}", 1000, true);
                             try
                             {
-                                new Thread(logo).Start();
+                                new Thread(RefreshVip).Start();
                             }
                             catch
                             {
@@ -99,7 +99,7 @@ namespace GunnyClient.RALVOTO
                             balanceButton.Text = ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
                             try
                             {
-                                new Thread(logo).Start();
+                                new Thread(RefreshVip).Start();
                             }
                             catch
                             {
@@ -158,7 +158,7 @@ namespace GunnyClient.RALVOTO
                     expProgress.Visible = false;
                     try
                     {
-                        new Thread(logo).Start();
+                        new Thread(RefreshVip).Start();
                     }
                     catch
                     {

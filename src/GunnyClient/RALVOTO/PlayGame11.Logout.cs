@@ -26,7 +26,7 @@ namespace GunnyClient.RALVOTO {
                     bool isDisposed = gameWindow.IsDisposed;
                     bool disposed = isDisposed;
                     while (disposed) {
-                        dgl();
+                        StopTimers();
                         break;
                     }
                     break;
@@ -104,12 +104,12 @@ namespace GunnyClient.RALVOTO {
         }
         public void RestartApplication(bool restart) {
             RestartContext context = new RestartContext();
-            context.dkc = this;
-            context.dkd = restart;
+            context.form = this;
+            context.restart = restart;
             bool invokeRequired = this.InvokeRequired;
             bool useInvoke = invokeRequired;
             if (useInvoke) {
-                this.Invoke(new MethodInvoker(context.dke));
+                this.Invoke(new MethodInvoker(context.Run));
                 return;
             }
             Thread loginThread;
@@ -177,7 +177,7 @@ namespace GunnyClient.RALVOTO {
                 string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                 string firstFolder = dataDirectory + StringDecoder.Decode("");
                 string secondFolder = dataDirectory + StringDecoder.Decode("");
-                string userFolder = appData + StringDecoder.Decode("") + formLogin.asy;
+                string userFolder = appData + StringDecoder.Decode("") + formLogin.SignedInUser;
                 StartExternalProcess();
                 bool firstExists = Directory.Exists(firstFolder);
                 bool clearFirst = firstExists;
@@ -198,8 +198,8 @@ namespace GunnyClient.RALVOTO {
                     break;
                 }
                 try {
-                    File.Delete(appData + StringDecoder.Decode("") + formLogin.asy + StringDecoder.Decode(""));
-                    File.Delete(appData + formLogin.asy + StringDecoder.Decode(""));
+                    File.Delete(appData + StringDecoder.Decode("") + formLogin.SignedInUser + StringDecoder.Decode(""));
+                    File.Delete(appData + formLogin.SignedInUser + StringDecoder.Decode(""));
                 } catch {
                 }
             } catch {

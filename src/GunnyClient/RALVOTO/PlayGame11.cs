@@ -33,11 +33,11 @@ namespace GunnyClient.RALVOTO
             base.CenterToScreen();
         }
 
-        private void ResetToLoginPanel(object sender, EventArgs e)
+        private void ToggleServerPanel(object sender, EventArgs e)
         {
             ClientConnect.ClientManager.Instance.EndSession();
             ClientConnect.ClientManager.Instance.PlayKey = null;
-            if (!this.loginPanel.Visible)
+            if (!this.serverPanel.Visible)
             {
                 try
                 {
@@ -46,19 +46,19 @@ namespace GunnyClient.RALVOTO
                 catch
                 {
                 }
-                loginPanel.Visible = true;
-                ServerButton2.Enabled = true;
-                ServerButton1.Enabled = true;
-                ServerButton8.Enabled = true;
-                ServerButton7.Enabled = true;
-                ServerButton6.Enabled = true;
-                ServerButton5.Enabled = true;
-                ServerButton4.Enabled = true;
-                ServerButton3.Enabled = true;
+                serverPanel.Visible = true;
+                defaultServerButton.Enabled = true;
+                alternateServerButton.Enabled = true;
+                server1Button.Enabled = true;
+                server2Button.Enabled = true;
+                server3Button.Enabled = true;
+                server4Button.Enabled = true;
+                server5Button.Enabled = true;
+                server6Button.Enabled = true;
                 LoadServerList();
                 return;
             }
-            this.loginPanel.Visible = false;
+            this.serverPanel.Visible = false;
         }
 
         public void StartAutoUpdate()
@@ -67,7 +67,7 @@ namespace GunnyClient.RALVOTO
             {
                 try
                 {
-                    if (ClientConnect.formLogin.atg)
+                    if (ClientConnect.formLogin.CheckForUpdates)
                     {
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
@@ -146,7 +146,7 @@ namespace GunnyClient.RALVOTO
                         overlay.Size = Size;
                         overlay.Location = Location;
                         overlay.ShowInTaskbar = false;
-                        notice.crx = ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].MaintenanceNotice;
+                        notice.NoticeText = ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].MaintenanceNotice;
                         overlay.Show();
                         notice.Owner = overlay;
                         notice.Top = Top + (Height / 2 - notice.Height / 2);
@@ -214,15 +214,15 @@ namespace GunnyClient.RALVOTO
 
         private void ConnectToServer(int serverId)
         {
-            PlayGame11.LaunchContext context = new PlayGame11.LaunchContext();
-            context.djr = serverId;
-            context.djs = this;
+            LaunchContext context = new LaunchContext();
+            context.serverId = serverId;
+            context.form = this;
             this.menuGradientPanel.Hide();
             if (ClientConnect.ClientManager.Instance.Settings != null)
             {
                 try
                 {
-                    if (ClientConnect.formLogin.atg)
+                    if (ClientConnect.formLogin.CheckForUpdates)
                     {
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
@@ -254,7 +254,7 @@ namespace GunnyClient.RALVOTO
                     List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.Servers;
                     foreach (Config_ListServer server in servers)
                     {
-                        if (context.djr != server.ServerId)
+                        if (context.serverId != server.ServerId)
                         {
                             continue;
                         }
@@ -272,7 +272,7 @@ namespace GunnyClient.RALVOTO
                                     overlay.Size = Size;
                                     overlay.Location = Location;
                                     overlay.ShowInTaskbar = false;
-                                    notice.crx = server.MaintenanceNotice;
+                                    notice.NoticeText = server.MaintenanceNotice;
                                     overlay.Show();
                                     notice.Owner = overlay;
                                     notice.Top = Top + (Height / 2 - notice.Height / 2);
@@ -296,34 +296,26 @@ namespace GunnyClient.RALVOTO
                         }
                         try
                         {
-                            if (context.djt == null)
-                            {
-                                context.djt = new ThreadStart(context.djv);
-                            }
-                            new Thread(context.djt).Start();
+                            new Thread(context.LoadCharacters).Start();
                         }
                         catch
                         {
                         }
-                        loginPanel.Visible = false;
+                        serverPanel.Visible = false;
                         ClientConnect.ClientManager.Instance.PlayKey = requestResult;
-                        ClientConnect.ClientManager.Instance.CurrentServerId = context.djr;
-                        ServerButton8.Enabled = false;
-                        ServerButton7.Enabled = false;
-                        ServerButton6.Enabled = false;
-                        ServerButton5.Enabled = false;
-                        ServerButton4.Enabled = false;
-                        ServerButton3.Enabled = false;
-                        ServerButton2.Enabled = false;
-                        ServerButton1.Enabled = false;
-                        currentServerId = context.djr;
+                        ClientConnect.ClientManager.Instance.CurrentServerId = context.serverId;
+                        server1Button.Enabled = false;
+                        server2Button.Enabled = false;
+                        server3Button.Enabled = false;
+                        server4Button.Enabled = false;
+                        server5Button.Enabled = false;
+                        server6Button.Enabled = false;
+                        defaultServerButton.Enabled = false;
+                        alternateServerButton.Enabled = false;
+                        currentServerId = context.serverId;
                         try
                         {
-                            if (context.dju == null)
-                            {
-                                context.dju = new ThreadStart(context.djw);
-                            }
-                            new Thread(context.dju).Start();
+                            new Thread(context.LoadAccountAndVip).Start();
                         }
                         catch
                         {
@@ -460,7 +452,7 @@ namespace GunnyClient.RALVOTO
                             {
                                 keepAliveTimer?.Dispose();
                                 keepAliveTimer = new System.Timers.Timer(30000.0);
-                                keepAliveTimer.Elapsed += new ElapsedEventHandler(dis);
+                                keepAliveTimer.Elapsed += new ElapsedEventHandler(SendKeepAlive);
                                 keepAliveTimer.Start();
                             }
                         }
@@ -524,15 +516,15 @@ namespace GunnyClient.RALVOTO
                                 SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.Title + StringDecoder.Decode("ਜ") + CurrentNickName + StringDecoder.Decode("ਜ") + NickSuffix);
                             }
                             gameProcess.WaitForExit();
-                            loginPanel.Visible = true;
-                            ServerButton8.Enabled = true;
-                            ServerButton7.Enabled = true;
-                            ServerButton6.Enabled = true;
-                            ServerButton5.Enabled = true;
-                            ServerButton4.Enabled = true;
-                            ServerButton3.Enabled = true;
-                            ServerButton2.Enabled = true;
-                            ServerButton1.Enabled = true;
+                            serverPanel.Visible = true;
+                            server1Button.Enabled = true;
+                            server2Button.Enabled = true;
+                            server3Button.Enabled = true;
+                            server4Button.Enabled = true;
+                            server5Button.Enabled = true;
+                            server6Button.Enabled = true;
+                            defaultServerButton.Enabled = true;
+                            alternateServerButton.Enabled = true;
                             base.Show();
                             keepAliveTimer?.Stop();
                             return;
@@ -540,23 +532,23 @@ namespace GunnyClient.RALVOTO
                         try
                         {
                             Console.WriteLine(launchUrl);
-                            dgk(launchUrl, sessionToken);
+                            LoadGame(launchUrl, sessionToken);
                             pageRefreshTimer?.Dispose();
                             pageRefreshTimer = new System.Timers.Timer(1000.0);
-                            pageRefreshTimer.Elapsed += new ElapsedEventHandler(dir);
+                            pageRefreshTimer.Elapsed += new ElapsedEventHandler(RefreshBalance);
                             pageRefreshTimer.Start();
                             UpdateMoneyDisplay();
                         }
                         catch (Exception)
                         {
-                            ServerButton8.Enabled = false;
-                            ServerButton7.Enabled = false;
-                            ServerButton6.Enabled = false;
-                            ServerButton5.Enabled = false;
-                            ServerButton4.Enabled = false;
-                            ServerButton3.Enabled = false;
-                            ServerButton2.Enabled = false;
-                            ServerButton1.Enabled = false;
+                            server1Button.Enabled = false;
+                            server2Button.Enabled = false;
+                            server3Button.Enabled = false;
+                            server4Button.Enabled = false;
+                            server5Button.Enabled = false;
+                            server6Button.Enabled = false;
+                            defaultServerButton.Enabled = false;
+                            alternateServerButton.Enabled = false;
                             keepAliveTimer?.Stop();
                         }
                         try

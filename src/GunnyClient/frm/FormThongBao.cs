@@ -1,5 +1,5 @@
 /*
- * Shows a notice, the text in crx, with one button that closes it.
+ * Shows a notice, the text in NoticeText, with one button that closes it.
  */
 using System;
 using System.Drawing;
@@ -32,7 +32,7 @@ namespace GunnyClient.frm
             this.Controls.Add(this.closeButton);
         }
 
-        public string crx
+        public string NoticeText
         {
             get
             {
