@@ -44,8 +44,7 @@ namespace App.Cryptography
 
 		public static byte[] Transform(byte[] key, byte[] data)
 		{
-			byte[] array = Rc4Transform(key, data);
-			return array;
+			return Rc4Transform(key, data);
 		}
 	}
 }

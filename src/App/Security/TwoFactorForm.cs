@@ -62,13 +62,12 @@ namespace App.Security
 		private void TwoFactorForm_Load(object sender, EventArgs e)
 		{
 			this.codeTextBox.Text = "";
-			ClientConnect.ClientManager.HideTip();
+			ClientManager.HideTip();
 			this.RefreshView(true);
 		}
 		private void CodeTextBox_Enter(object sender, EventArgs e)
 		{
-			bool flag = this.codeTextBox.Text == "";
-			if (flag)
+			if (this.codeTextBox.Text == "")
 			{
 				this.codeTextBox.Text = "";
 			}
@@ -76,8 +75,7 @@ namespace App.Security
 		}
 		private void CodeTextBox_Leave(object sender, EventArgs e)
 		{
-			bool flag = this.codeTextBox.Text == "";
-			if (flag)
+			if (this.codeTextBox.Text == "")
 			{
 				this.codeTextBox.Text = "";
 			}
@@ -85,19 +83,16 @@ namespace App.Security
 		}
 		private void SubmitButton_Click(object sender, EventArgs e)
 		{
-			bool flag = this.codeTextBox.Text == "";
-			if (flag)
+			if (this.codeTextBox.Text == "")
 			{
 				ClientManager.Instance.ShowTip(this.submitButton, "", 1000, true);
 			}
 			else
 			{
-				bool flag2 = this.submitButton.Text == "";
-				if (flag2)
+				if (this.submitButton.Text == "")
 				{
 					string text = string.Empty;
-					bool flag3 = ClientManager.CheckTwoFactorCode(this.codeTextBox.Text, "", ref text);
-					if (flag3)
+					if (ClientManager.CheckTwoFactorCode(this.codeTextBox.Text, "", ref text))
 					{
 						ClientManager.HideTip();
 						ClientManager.Instance.ShowTip(this.submitButton, text, 1000, true);
@@ -115,8 +110,7 @@ namespace App.Security
 				else
 				{
 					string text2 = string.Empty;
-					bool flag4 = ClientManager.CheckTwoFactorCode(this.codeTextBox.Text, "", ref text2);
-					if (flag4)
+					if (ClientManager.CheckTwoFactorCode(this.codeTextBox.Text, "", ref text2))
 					{
 						ClientManager.HideTip();
 						ClientManager.Instance.ShowTip(this.submitButton, text2, 1000, true);
@@ -135,8 +129,7 @@ namespace App.Security
 		}
 		public void ShowPairing(bool success, string message)
 		{
-			bool flag = success;
-			if (flag)
+			if (success)
 			{
 				ClientManager.HideTip();
 				ClientManager.Instance.ShowTip(this.submitButton, message, 1000, true);
@@ -151,31 +144,18 @@ namespace App.Security
 		}
 		public void RefreshView(bool refresh)
 		{
-			bool flag = refresh;
-			if (flag)
+			if (refresh)
 			{
-				this.emailLabel.Text = Utils.MaskEmail(ClientConnect.ClientManager.Instance.CurrentUser.Email);
-				this.phoneLabel.Text = Utils.MaskPhone(ClientConnect.ClientManager.Instance.CurrentUser.Phone, 3, "");
-				UserAccount user = ClientConnect.ClientManager.Instance.CurrentUser;
-				bool isTFA = ClientConnect.ClientManager.Instance.CurrentUser.IsTFA;
-				string text;
-				if (isTFA)
+				this.emailLabel.Text = Utils.MaskEmail(ClientManager.Instance.CurrentUser.Email);
+				this.phoneLabel.Text = Utils.MaskPhone(ClientManager.Instance.CurrentUser.Phone, 3, "");
+				UserAccount user = ClientManager.Instance.CurrentUser;
+				user.TFA = user.IsTFA ? "" : user.TFA;
+				this.keyLabel.Text = (ClientManager.Instance.CurrentUser.KeyTFA = (ClientManager.Instance.CurrentUser.IsTFA ? "" : ClientManager.Instance.CurrentUser.KeyTFA));
+				string qrCode = ClientManager.Instance.CurrentUser.TFA;
+				if (qrCode != "")
 				{
-					text = "";
-				}
-				else
-				{
-					text = ClientConnect.ClientManager.Instance.CurrentUser.TFA;
-				}
-				user.TFA = text;
-				this.keyLabel.Text = (ClientConnect.ClientManager.Instance.CurrentUser.KeyTFA = (ClientConnect.ClientManager.Instance.CurrentUser.IsTFA ? "" : ClientConnect.ClientManager.Instance.CurrentUser.KeyTFA));
-				string tFA = ClientConnect.ClientManager.Instance.CurrentUser.TFA;
-				bool flag2 = tFA != "";
-				if (flag2)
-				{
-					byte[] buffer = Convert.FromBase64String(tFA);
-					MemoryStream memoryStream = new MemoryStream(buffer);
-					try
+					byte[] buffer = Convert.FromBase64String(qrCode);
+					using (MemoryStream memoryStream = new MemoryStream(buffer))
 					{
 						Image previous = this.qrPictureBox.Image;
 						using (Image image = Image.FromStream(memoryStream))
@@ -185,21 +165,12 @@ namespace App.Security
 						previous?.Dispose();
 						this.qrPictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
 					}
-					finally
-					{
-						if (memoryStream != null)
-						{
-							((IDisposable)memoryStream).Dispose();
-						}
-					}
 				}
-				bool flag3 = ClientConnect.ClientManager.Instance.CurrentUser.Phone == "";
-				if (flag3)
+				if (ClientManager.Instance.CurrentUser.Phone == "")
 				{
 					this.phoneLabel.Text = "";
 				}
-				bool isTFA2 = ClientConnect.ClientManager.Instance.CurrentUser.IsTFA;
-				if (isTFA2)
+				if (ClientManager.Instance.CurrentUser.IsTFA)
 				{
 					this.statusButton.Text = "";
 					this.statusLabel.Text = "";
@@ -226,11 +197,9 @@ namespace App.Security
 		}
 		protected override void Dispose(bool disposing)
 		{
-			bool flag = disposing;
-			if (flag)
+			if (disposing)
 			{
-				bool flag2 = this.components != null;
-				if (flag2)
+				if (this.components != null)
 				{
 					this.components.Dispose();
 				}

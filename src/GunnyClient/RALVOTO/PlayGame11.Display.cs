@@ -26,99 +26,30 @@ namespace GunnyClient.RALVOTO
     {
         public void UpdateMoneyDisplay()
         {
-            while (true)
+            try
             {
                 try
                 {
-                    try
+                    if (ClientManager.Instance.Characters.Count() > 0)
                     {
-                        if (ClientManager.Instance.Characters.Count() > 0)
+                        foreach (ListNickName i in ClientManager.Instance.Characters)
                         {
-                            foreach (ListNickName i in ClientManager.Instance.Characters)
-                            {
-                                CurrentNickName = i.NickName;
-                            }
+                            CurrentNickName = i.NickName;
                         }
                     }
-                    catch
+                }
+                catch
+                {
+
+                }
+                if (LastMoney > 0)
+                {
+                    if (ClientManager.Instance.CurrentUser.TotalMoney > LastMoney)
                     {
-
-                    }
-                    if (LastMoney > 0)
-                    {
-                        if (ClientManager.Instance.CurrentUser.TotalMoney > LastMoney)
-                        {
-                            ClientManager.Instance.money_old = ClientManager.Instance.CurrentUser.TotalMoney;
-                            LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
-                            MoneyText = $"{ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
-                            balanceButton.Text = MoneyText;
-                            if (NickSuffix == null)
-                            {
-                                avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
-                            }
-                            else
-                            {
-                                avatarBox.Image = RenderTextImage($"https://portal.example/{CurrentNickName}/{NickSuffix}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
-                            }
-                            ClientManager.Instance.UpdateLabelText(MoneyButton, $"{MoneyText}", 1000, true);
-                            try
-                            {
-                                new Thread(RefreshVip).Start();
-                            }
-                            catch
-                            {
-
-                            }
-                            Nudge nudge = new Nudge(this);
-                            nudge.RunEffect();
-                            return;
-                        }
-
-                        else if (ClientManager.Instance.CurrentUser.TotalMoney < LastMoney)
-                        {
-                            ClientManager.Instance.money_old = ClientManager.Instance.CurrentUser.TotalMoney;
-                            LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
-                            MoneyText = $"{ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
-                            balanceButton.Text = MoneyText;
-                            if (NickSuffix == null)
-                            {
-                                avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
-                            }
-                            else
-                            {
-                                avatarBox.Image = RenderTextImage($"https://portal.example/{CurrentNickName}/{NickSuffix}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
-                            }
-                            ClientManager.Instance.UpdateLabelText(MoneyButton, $"{MoneyText}", 1000, true);
-                            UpdateVipIcon(ClientManager.Instance.VipLevel);
-                            Nudge nudge = new Nudge(this);
-                            nudge.RunEffect();
-                            return;
-                        }
-                        else
-                        {
-                            balanceButton.Text = ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
-                            try
-                            {
-                                new Thread(RefreshVip).Start();
-                            }
-                            catch
-                            {
-
-                            }
-                            if (NickSuffix == null)
-                            {
-                                avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
-                            }
-                            else
-                            {
-                                avatarBox.Image = RenderTextImage($"https://portal.example/{CurrentNickName}/{NickSuffix}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
-                            }
-                            return;
-                        }
-                    }
-                    else
-                    {
-                        balanceButton.Text = ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
+                        ClientManager.Instance.money_old = ClientManager.Instance.CurrentUser.TotalMoney;
+                        LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
+                        MoneyText = $"{ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
+                        balanceButton.Text = MoneyText;
                         if (NickSuffix == null)
                         {
                             avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
@@ -127,18 +58,80 @@ namespace GunnyClient.RALVOTO
                         {
                             avatarBox.Image = RenderTextImage($"https://portal.example/{CurrentNickName}/{NickSuffix}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
                         }
+                        ClientManager.Instance.UpdateLabelText(MoneyButton, MoneyText, 1000, true);
+                        try
+                        {
+                            new Thread(RefreshVip).Start();
+                        }
+                        catch
+                        {
 
+                        }
+                        Nudge nudge = new Nudge(this);
+                        nudge.RunEffect();
+                        return;
+                    }
+
+                    else if (ClientManager.Instance.CurrentUser.TotalMoney < LastMoney)
+                    {
+                        ClientManager.Instance.money_old = ClientManager.Instance.CurrentUser.TotalMoney;
+                        LastMoney = ClientManager.Instance.CurrentUser.TotalMoney;
+                        MoneyText = $"{ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture)}$";
+                        balanceButton.Text = MoneyText;
+                        if (NickSuffix == null)
+                        {
+                            avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
+                        }
+                        else
+                        {
+                            avatarBox.Image = RenderTextImage($"https://portal.example/{CurrentNickName}/{NickSuffix}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
+                        }
+                        ClientManager.Instance.UpdateLabelText(MoneyButton, MoneyText, 1000, true);
+                        UpdateVipIcon(ClientManager.Instance.VipLevel);
+                        Nudge nudge = new Nudge(this);
+                        nudge.RunEffect();
+                        return;
+                    }
+                    else
+                    {
+                        balanceButton.Text = ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
+                        try
+                        {
+                            new Thread(RefreshVip).Start();
+                        }
+                        catch
+                        {
+
+                        }
+                        if (NickSuffix == null)
+                        {
+                            avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
+                        }
+                        else
+                        {
+                            avatarBox.Image = RenderTextImage($"https://portal.example/{CurrentNickName}/{NickSuffix}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
+                        }
+                        return;
                     }
                 }
-                catch
+                else
                 {
+                    balanceButton.Text = ClientManager.Instance.CurrentUser.TotalMoney.ToString("#,#", CultureInfo.InvariantCulture) + "$";
+                    if (NickSuffix == null)
+                    {
+                        avatarBox.Image = RenderTextImage($"https://portal.example/AppStore/{CurrentNickName}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
+                    }
+                    else
+                    {
+                        avatarBox.Image = RenderTextImage($"https://portal.example/{CurrentNickName}/{NickSuffix}", new System.Drawing.Font("impact", 10, FontStyle.Bold), Color.Black, Color.White, 9);
+                    }
 
                 }
-
-                break;
+            }
+            catch
+            {
 
             }
-
         }
         public void ShowVipPanel()
         {

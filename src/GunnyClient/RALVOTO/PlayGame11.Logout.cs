@@ -8,28 +8,20 @@ using System.Windows.Forms;
 using System.Net.Http;
 using System.Threading;
 using System.Resources;
+using GunnyClient.Config.Class;
 
 namespace GunnyClient.RALVOTO {
     public partial class PlayGame11 : Form {
         private void HandleLogoutClick(object sender, EventArgs e) {
             ClientManager.Instance.EndSession();
             DialogResult answer = MessageBox.Show(StringDecoder.Decode(""), StringDecoder.Decode(""), MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            bool confirmed = answer == DialogResult.Yes;
-            bool shouldLogout = confirmed;
-            while (shouldLogout) {
+            if (answer == DialogResult.Yes) {
                 ClientManager.Instance.CurrentUser = null;
-                int readyState = gameWindow.FlashProperty_ReadyState;
-                bool isLoaded = readyState == 4;
-                bool shouldDispose = isLoaded;
-                while (shouldDispose) {
+                if (gameWindow.FlashProperty_ReadyState == 4) {
                     gameWindow.Dispose();
-                    bool isDisposed = gameWindow.IsDisposed;
-                    bool disposed = isDisposed;
-                    while (disposed) {
+                    if (gameWindow.IsDisposed) {
                         StopTimers();
-                        break;
                     }
-                    break;
                 }
                 Close();
                 StartExternalProcess();
@@ -40,23 +32,16 @@ namespace GunnyClient.RALVOTO {
                 ClearDirectory(secondCache);
                 string firstFolder = installDirectory + StringDecoder.Decode("");
                 string secondFolder = installDirectory + StringDecoder.Decode("");
-                bool firstExists = Directory.Exists(firstFolder);
-                bool clearFirst = firstExists;
-                while (clearFirst) {
+                if (Directory.Exists(firstFolder)) {
                     DeleteDirectoryContents(firstFolder);
-                    break;
                 }
-                bool secondExists = Directory.Exists(secondFolder);
-                bool clearSecond = secondExists;
-                while (clearSecond) {
+                if (Directory.Exists(secondFolder)) {
                     DeleteDirectoryContents(secondFolder);
-                    break;
                 }
-                string appDataFolder = Path.Combine(dataDirectory, StringDecoder.Decode(""));
-                DeleteMatchingFolders(appDataFolder);
+                string dataFolder = Path.Combine(dataDirectory, StringDecoder.Decode(""));
+                DeleteMatchingFolders(dataFolder);
                 ClearLocalData(true);
                 RestartApplication(true);
-                break;
             }
         }
         private void ClearDirectory(DirectoryInfo directory) {
@@ -66,23 +51,13 @@ namespace GunnyClient.RALVOTO {
             System.IO.FileInfo[] files = directory.GetFiles();
             int fileIndex = 0;
             while (fileIndex < files.Length) {
-                bool hasFile = fileIndex < files.Length;
-                bool deleteFile = hasFile;
-                while (deleteFile) {
-                    files[fileIndex].Delete();
-                    break;
-                }
+                files[fileIndex].Delete();
                 fileIndex++;
             }
             DirectoryInfo[] subdirectories = directory.GetDirectories();
             int directoryIndex = 0;
             while (directoryIndex < subdirectories.Length) {
-                bool hasDirectory = directoryIndex < subdirectories.Length;
-                bool deleteDirectory = hasDirectory;
-                while (deleteDirectory) {
-                    subdirectories[directoryIndex].Delete(true);
-                    break;
-                }
+                subdirectories[directoryIndex].Delete(true);
                 directoryIndex++;
             }
         }
@@ -106,15 +81,12 @@ namespace GunnyClient.RALVOTO {
             RestartContext context = new RestartContext();
             context.form = this;
             context.restart = restart;
-            bool invokeRequired = this.InvokeRequired;
-            bool useInvoke = invokeRequired;
-            if (useInvoke) {
+            if (this.InvokeRequired) {
                 this.Invoke(new MethodInvoker(context.Run));
                 return;
             }
-            Thread loginThread;
             Dispose();
-            loginThread = new Thread(new ThreadStart(RunLoginForm));
+            Thread loginThread = new Thread(new ThreadStart(RunLoginForm));
             loginThread.SetApartmentState(ApartmentState.STA);
             loginThread.Start();
         }
@@ -125,22 +97,15 @@ namespace GunnyClient.RALVOTO {
         private void DeleteMatchingFolders(string path) {
             try {
                 string serverId = StringDecoder.Decode("");
-                using (List<GunnyClient.Config.Class.Config_Launcher_DefaultValue>.Enumerator enumerator = ClientManager.Instance.Settings.GetEnumerator()) {
-                    while (enumerator.MoveNext()) {
-                        var setting = enumerator.Current;
-                        bool isMatch = setting.Code == StringDecoder.Decode("");
-                        bool useValue = isMatch;
-                        while (useValue) {
-                            serverId = setting.Value.ToString();
-                            break;
-                        }
+                foreach (Config_Launcher_DefaultValue setting in ClientManager.Instance.Settings) {
+                    if (setting.Code == StringDecoder.Decode("")) {
+                        serverId = setting.Value.ToString();
                     }
                 }
                 string[] folders = Directory.GetDirectories(path);
-                string[] candidates = folders;
                 int index = 0;
-                while (index < candidates.Length) {
-                    string folder = candidates[index];
+                while (index < folders.Length) {
+                    string folder = folders[index];
                     bool matches = folder.Contains(StringDecoder.Decode("") + serverId) || folder.Contains(StringDecoder.Decode(""));
                     if (matches) {
                         if (Directory.Exists(folder)) {
@@ -156,18 +121,16 @@ namespace GunnyClient.RALVOTO {
         }
         private void DeleteDirectoryTree(string path) {
             System.IO.FileInfo[] files = new DirectoryInfo(path).GetFiles();
-            System.IO.FileInfo[] fileList = files;
             int fileIndex = 0;
-            while (fileIndex < fileList.Length) {
-                System.IO.FileSystemInfo file = fileList[fileIndex];
+            while (fileIndex < files.Length) {
+                System.IO.FileSystemInfo file = files[fileIndex];
                 file.Delete();
                 fileIndex++;
             }
             var subdirectories = new DirectoryInfo(path).GetDirectories();
-            var directoryList = subdirectories;
             int directoryIndex = 0;
-            while (directoryIndex < directoryList.Length) {
-                DirectoryInfo subdirectory = directoryList[directoryIndex];
+            while (directoryIndex < subdirectories.Length) {
+                DirectoryInfo subdirectory = subdirectories[directoryIndex];
                 subdirectory.Delete(true);
                 directoryIndex++;
             }
@@ -179,23 +142,14 @@ namespace GunnyClient.RALVOTO {
                 string secondFolder = dataDirectory + StringDecoder.Decode("");
                 string userFolder = appData + StringDecoder.Decode("") + formLogin.SignedInUser;
                 StartExternalProcess();
-                bool firstExists = Directory.Exists(firstFolder);
-                bool clearFirst = firstExists;
-                while (clearFirst) {
+                if (Directory.Exists(firstFolder)) {
                     DeleteDirectoryTree(firstFolder);
-                    break;
                 }
-                bool secondExists = Directory.Exists(secondFolder);
-                bool clearSecond = secondExists;
-                while (clearSecond) {
+                if (Directory.Exists(secondFolder)) {
                     DeleteDirectoryTree(secondFolder);
-                    break;
                 }
-                bool userExists = Directory.Exists(userFolder);
-                bool clearUser = userExists;
-                while (clearUser) {
+                if (Directory.Exists(userFolder)) {
                     DeleteDirectoryTree(userFolder);
-                    break;
                 }
                 try {
                     File.Delete(appData + StringDecoder.Decode("") + formLogin.SignedInUser + StringDecoder.Decode(""));

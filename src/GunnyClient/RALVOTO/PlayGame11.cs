@@ -11,7 +11,7 @@ using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
 using AutoUpdaterDotNET;
-using GunnyClient.Config;
+using ClientConnect;
 using GunnyClient.Config.Class;
 using GunnyClient.frm;
 using GunnyClient.Properties;
@@ -35,13 +35,13 @@ namespace GunnyClient.RALVOTO
 
         private void ToggleServerPanel(object sender, EventArgs e)
         {
-            ClientConnect.ClientManager.Instance.EndSession();
-            ClientConnect.ClientManager.Instance.PlayKey = null;
+            ClientManager.Instance.EndSession();
+            ClientManager.Instance.PlayKey = null;
             if (!this.serverPanel.Visible)
             {
                 try
                 {
-                    ClientConnect.ClientManager.LoadServers();
+                    ClientManager.LoadServers();
                 }
                 catch
                 {
@@ -63,16 +63,16 @@ namespace GunnyClient.RALVOTO
 
         public void StartAutoUpdate()
         {
-            if (ClientConnect.ClientManager.Instance.Settings != null)
+            if (ClientManager.Instance.Settings != null)
             {
                 try
                 {
-                    if (ClientConnect.formLogin.CheckForUpdates)
+                    if (formLogin.CheckForUpdates)
                     {
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.DownloadPath = StringDecoder.Decode("ਰඓཎ");
-                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.Settings)
+                        foreach (Config_Launcher_DefaultValue defaultValue in ClientManager.Instance.Settings)
                         {
                             if (!(defaultValue.Code == StringDecoder.Decode("஑ฒ")))
                             {
@@ -85,11 +85,11 @@ namespace GunnyClient.RALVOTO
                 }
                 catch
                 {
-                    ClientConnect.ClientManager.LoadSettings();
+                    ClientManager.LoadSettings();
                 }
                 return;
             }
-            ClientConnect.ClientManager.LoadSettings();
+            ClientManager.LoadSettings();
         }
 
         private void HandleUpdateAvailable(UpdateInfoEventArgs args)
@@ -127,12 +127,12 @@ namespace GunnyClient.RALVOTO
 
         private void OnServerSelected(object sender, EventArgs e)
         {
-            if (ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].ServerId == 0)
+            if (ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].ServerId == 0)
             {
-                ClientConnect.ClientManager.Instance.ShowTip(StringDecoder.Decode("ਸ඀"), 3000, true);
+                ClientManager.Instance.ShowTip(StringDecoder.Decode("ਸ඀"), 3000, true);
                 return;
             }
-            if (ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].Offline)
+            if (ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].Offline)
             {
                 try
                 {
@@ -146,7 +146,7 @@ namespace GunnyClient.RALVOTO
                         overlay.Size = Size;
                         overlay.Location = Location;
                         overlay.ShowInTaskbar = false;
-                        notice.NoticeText = ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].MaintenanceNotice;
+                        notice.NoticeText = ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].MaintenanceNotice;
                         overlay.Show();
                         notice.Owner = overlay;
                         notice.Top = Top + (Height / 2 - notice.Height / 2);
@@ -160,7 +160,7 @@ namespace GunnyClient.RALVOTO
                 }
                 return;
             }
-            int serverId = ClientConnect.ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].ServerId;
+            int serverId = ClientManager.Instance.SelectedServers[serverComboBox.SelectedIndex].ServerId;
             if (serverId > 0)
             {
                 ConnectToServer(serverId);
@@ -218,16 +218,16 @@ namespace GunnyClient.RALVOTO
             context.serverId = serverId;
             context.form = this;
             this.menuGradientPanel.Hide();
-            if (ClientConnect.ClientManager.Instance.Settings != null)
+            if (ClientManager.Instance.Settings != null)
             {
                 try
                 {
-                    if (ClientConnect.formLogin.CheckForUpdates)
+                    if (formLogin.CheckForUpdates)
                     {
                         AutoUpdater.CheckForUpdateEvent -= new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.CheckForUpdateEvent += new AutoUpdater.CheckForUpdateEventHandler(HandleUpdateAvailable);
                         AutoUpdater.DownloadPath = StringDecoder.Decode("ਰඓཎ");
-                        foreach (Config_Launcher_DefaultValue defaultValue in ClientConnect.ClientManager.Instance.Settings)
+                        foreach (Config_Launcher_DefaultValue defaultValue in ClientManager.Instance.Settings)
                         {
                             if (!(defaultValue.Code == StringDecoder.Decode("஑ฒ")))
                             {
@@ -240,18 +240,18 @@ namespace GunnyClient.RALVOTO
                 }
                 catch
                 {
-                    ClientConnect.ClientManager.LoadSettings();
+                    ClientManager.LoadSettings();
                 }
             }
             else
             {
-                ClientConnect.ClientManager.LoadSettings();
+                ClientManager.LoadSettings();
             }
             try
             {
-                if (ClientConnect.ClientManager.Instance.Servers.Count != 0)
+                if (ClientManager.Instance.Servers.Count != 0)
                 {
-                    List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.Servers;
+                    List<Config_ListServer> servers = ClientManager.Instance.Servers;
                     foreach (Config_ListServer server in servers)
                     {
                         if (context.serverId != server.ServerId)
@@ -289,9 +289,9 @@ namespace GunnyClient.RALVOTO
                         }
                         Console.WriteLine(StringDecoder.Decode("ਯඩ") + server.RequestLink + StringDecoder.Decode("ਰ"));
                         string requestResult = string.Empty;
-                        if (!ClientConnect.ClientManager.RequestPlayKey(server.ServerId, server.RequestLink, ref requestResult))
+                        if (!ClientManager.RequestPlayKey(server.ServerId, server.RequestLink, ref requestResult))
                         {
-                            ClientConnect.ClientManager.Instance.ShowTip(serverComboBox, requestResult, 1000, true);
+                            ClientManager.Instance.ShowTip(serverComboBox, requestResult, 1000, true);
                             return;
                         }
                         try
@@ -302,8 +302,8 @@ namespace GunnyClient.RALVOTO
                         {
                         }
                         serverPanel.Visible = false;
-                        ClientConnect.ClientManager.Instance.PlayKey = requestResult;
-                        ClientConnect.ClientManager.Instance.CurrentServerId = context.serverId;
+                        ClientManager.Instance.PlayKey = requestResult;
+                        ClientManager.Instance.CurrentServerId = context.serverId;
                         server1Button.Enabled = false;
                         server2Button.Enabled = false;
                         server3Button.Enabled = false;
@@ -327,7 +327,7 @@ namespace GunnyClient.RALVOTO
             }
             catch (Exception ex)
             {
-                ClientConnect.ClientManager.Instance.ShowTip(serverComboBox, ex.Message, 1000, true);
+                ClientManager.Instance.ShowTip(serverComboBox, ex.Message, 1000, true);
             }
         }
 
@@ -339,31 +339,13 @@ namespace GunnyClient.RALVOTO
                 try
                 {
                     WebRequest webRequest = WebRequest.Create(StringDecoder.Decode("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණ࢚උ඘ி෵ේූ࢙ෘෲ෭ர௖ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
-                    WebResponse webResponse = webRequest.GetResponse();
-                    try
+                    using (WebResponse webResponse = webRequest.GetResponse())
+                    using (StreamReader streamReader = new StreamReader(webResponse.GetResponseStream()))
                     {
-                        StreamReader streamReader = new StreamReader(webResponse.GetResponseStream());
-                        try
-                        {
-                            string text2 = streamReader.ReadToEnd();
-                            int num = text2.IndexOf(StringDecoder.Decode("੆")) + 9;
-                            int num2 = text2.LastIndexOf(StringDecoder.Decode("ળϨ"));
-                            text = text2.Substring(num, num2 - num);
-                        }
-                        finally
-                        {
-                            if (streamReader != null)
-                            {
-                                streamReader.Dispose();
-                            }
-                        }
-                    }
-                    finally
-                    {
-                        if (webResponse != null)
-                        {
-                            webResponse.Dispose();
-                        }
+                        string page = streamReader.ReadToEnd();
+                        int start = page.IndexOf(StringDecoder.Decode("੆")) + 9;
+                        int end = page.LastIndexOf(StringDecoder.Decode("ળϨ"));
+                        text = page.Substring(start, end - start);
                     }
                 }
                 catch
@@ -393,50 +375,29 @@ namespace GunnyClient.RALVOTO
 
         public string BuildLaunchUrl(string flash)
         {
-            string text = flash + StringDecoder.Decode("ਯ෈භ෷");
-            string result;
-            for (; ; )
-            {
-                result = text;
-                break;
-            }
-            return result;
+            return flash + StringDecoder.Decode("ਯ෈භ෷");
         }
 
         public string BuildSessionToken(string key, string config)
         {
-            string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
-            string text2 = StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.CurrentUser.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
-            string result;
-            for (; ; )
-            {
-                result = text2;
-                break;
-            }
-            return result;
+            string ticks = DateTime.Now.Ticks.ToString().Substring(0, 13);
+            return StringDecoder.Decode("ਜ") + ClientManager.Instance.CurrentUser.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + ticks + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
         }
+
         public string BuildLaunchArguments(string key, string flash, string config)
         {
             Random random = new Random();
-            string text = DateTime.Now.Ticks.ToString().Substring(0, 13);
-            string text2 = flash + StringDecoder.Decode("ਜ") + ClientConnect.ClientManager.Instance.CurrentUser.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + text + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
-            string text3 = text2;
-            string result;
-            for (; ; )
-            {
-                result = text3;
-                break;
-            }
-            return result;
+            string ticks = DateTime.Now.Ticks.ToString().Substring(0, 13);
+            return flash + StringDecoder.Decode("ਜ") + ClientManager.Instance.CurrentUser.UserName + StringDecoder.Decode("ਜ") + key + StringDecoder.Decode("ਜ") + ticks + random.Next(8312, 9000) + StringDecoder.Decode("ਜ") + config;
         }
 
         private void PrepareServerLaunch(int serverId)
         {
             PlayGame11.launchServerId = serverId;
-            PlayGame11.launchUserName = ClientConnect.ClientManager.Instance.CurrentUser.UserName;
+            PlayGame11.launchUserName = ClientManager.Instance.CurrentUser.UserName;
             try
             {
-                List<Config_ListServer> servers = ClientConnect.ClientManager.Instance.Servers;
+                List<Config_ListServer> servers = ClientManager.Instance.Servers;
                 foreach (Config_ListServer current in servers)
                 {
                     if (current.ServerId != serverId)
@@ -446,9 +407,9 @@ namespace GunnyClient.RALVOTO
                     NickSuffix = current.Name.ToString();
                     try
                     {
-                        foreach (Config_Launcher_DefaultValue config_Launcher_DefaultValue in ClientConnect.ClientManager.Instance.Settings)
+                        foreach (Config_Launcher_DefaultValue setting in ClientManager.Instance.Settings)
                         {
-                            if (config_Launcher_DefaultValue.Code == StringDecoder.Decode("஑ฒ") && bool.TryParse(config_Launcher_DefaultValue.Value, out bool keepAlive) && keepAlive)
+                            if (setting.Code == StringDecoder.Decode("஑ฒ") && bool.TryParse(setting.Value, out bool keepAlive) && keepAlive)
                             {
                                 keepAliveTimer?.Dispose();
                                 keepAliveTimer = new System.Timers.Timer(30000.0);
@@ -462,8 +423,8 @@ namespace GunnyClient.RALVOTO
                         try
                         {
                             launchUrl = BuildLaunchUrl(flashLink.ToString());
-                            sessionToken = BuildSessionToken(ClientConnect.ClientManager.Instance.PlayKey, configXml);
-                            launchArguments = BuildLaunchArguments(ClientConnect.ClientManager.Instance.PlayKey, flashLink.ToString(), configXml);
+                            sessionToken = BuildSessionToken(ClientManager.Instance.PlayKey, configXml);
+                            launchArguments = BuildLaunchArguments(ClientManager.Instance.PlayKey, flashLink.ToString(), configXml);
                         }
                         catch
                         {
@@ -503,17 +464,17 @@ namespace GunnyClient.RALVOTO
                                     Application.DoEvents();
                                 }
                             }
-                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.Characters) != 0)
+                            if (ClientManager.Instance.Characters.Count != 0)
                             {
-                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.Characters)
+                                foreach (ListNickName nickName in ClientManager.Instance.Characters)
                                 {
                                     CurrentNickName = nickName.NickName;
-                                    SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.Title + StringDecoder.Decode("ਜ") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix);
+                                    SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientManager.Instance.Title + StringDecoder.Decode("ਜ") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix);
                                 }
                             }
                             else
                             {
-                                SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientConnect.ClientManager.Instance.Title + StringDecoder.Decode("ਜ") + CurrentNickName + StringDecoder.Decode("ਜ") + NickSuffix);
+                                SetWindowText(gameProcess.MainWindowHandle, StringDecoder.Decode("ਤ") + ClientManager.Instance.Title + StringDecoder.Decode("ਜ") + CurrentNickName + StringDecoder.Decode("ਜ") + NickSuffix);
                             }
                             gameProcess.WaitForExit();
                             serverPanel.Visible = true;
@@ -553,9 +514,9 @@ namespace GunnyClient.RALVOTO
                         }
                         try
                         {
-                            if (Enumerable.Count<ListNickName>(ClientConnect.ClientManager.Instance.Characters) != 0)
+                            if (ClientManager.Instance.Characters.Count != 0)
                             {
-                                foreach (ListNickName nickName in ClientConnect.ClientManager.Instance.Characters)
+                                foreach (ListNickName nickName in ClientManager.Instance.Characters)
                                 {
                                     CurrentNickName = nickName.NickName;
                                     avatarBox.Image = RenderTextImage(StringDecoder.Decode("਒") + nickName.NickName + StringDecoder.Decode("ਜ") + NickSuffix, new Font(StringDecoder.Decode("਑෮"), 10f, FontStyle.Bold), Color.Black, Color.White, 9);
