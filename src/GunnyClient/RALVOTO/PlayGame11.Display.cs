@@ -1,9 +1,5 @@
 using ClientConnect;
-using Guna.UI2.WinForms;
 using GunnyClient.Properties;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using QRCoder;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -11,14 +7,9 @@ using System.Drawing.Text;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Management;
-using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Threading;
-using System.Web;
 using System.Windows.Forms;
 using Image = System.Drawing.Image;
-using Timer = System.Threading.Timer;
 
 namespace GunnyClient.RALVOTO
 {

@@ -2,12 +2,8 @@ using ClientConnect;
 using System;
 using System.IO;
 using System.Diagnostics;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
-using System.Net.Http;
 using System.Threading;
-using System.Resources;
 using GunnyClient.Config.Class;
 
 namespace GunnyClient.RALVOTO {

@@ -10,7 +10,6 @@
  */
 using ClientConnect;
 using GunnyClient.Properties;
-using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;

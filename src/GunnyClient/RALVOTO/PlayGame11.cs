@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -14,8 +13,6 @@ using AutoUpdaterDotNET;
 using ClientConnect;
 using GunnyClient.Config.Class;
 using GunnyClient.frm;
-using GunnyClient.Properties;
-using Newtonsoft.Json;
 
 namespace GunnyClient.RALVOTO
 {
