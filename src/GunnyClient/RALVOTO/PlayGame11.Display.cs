@@ -23,9 +23,9 @@ namespace GunnyClient.RALVOTO
                 {
                     if (ClientManager.Instance.Characters.Count() > 0)
                     {
-                        foreach (ListNickName i in ClientManager.Instance.Characters)
+                        foreach (ListNickName character in ClientManager.Instance.Characters)
                         {
-                            CurrentNickName = i.NickName;
+                            CurrentNickName = character.NickName;
                         }
                     }
                 }

@@ -1,12 +1,12 @@
 /*
  * Fills the server selector and lays out the server buttons of a launcher form from the shared
  * server list held by ClientManager.Instance. LoadServerList first makes sure Servers has entries,
- * calling ClientManager.LoadServers() when it is empty. It then picks one server, either by the id in
- * CurrentUser.MoneyFrozen or, when that is zero, from Servers' positive ids, copies it into SelectedServers and makes it
- * the only item in serverComboBox. A second pass over Servers maps each entry to one of six buttons by
- * a key built from its ServerId. It places that button in a two-column grid by how many entries
- * remain, and the last two entries also fill the featured buttons and set defaultServerId and
- * alternateServerId.
+ * calling ClientManager.LoadServers() when it is empty. It then picks one server, either by the id
+ * in CurrentUser.MoneyFrozen or, when that is zero, from Servers' positive ids, copies it into
+ * SelectedServers and makes it the only item in serverComboBox. A second pass over Servers maps
+ * each entry to one of six buttons by a key built from its ServerId. It places that button in a
+ * two-column grid by how many entries remain, and the last two entries also fill the featured
+ * buttons and set defaultServerId and alternateServerId.
  */
 using ClientConnect;
 using GunnyClient.Properties;
@@ -23,49 +23,51 @@ namespace GunnyClient.RALVOTO
         /// <summary>
         /// Works in two phases. The first is a guarded selection phase whose every exception is
         /// swallowed, and the second is a layout phase outside the try that always runs afterwards,
-        /// reading Servers as the first phase left it. It touches Windows Forms controls directly, so
-        /// it must be called on the thread that owns the form.
+        /// reading Servers as the first phase left it. It touches Windows Forms controls directly,
+        /// so it must be called on the thread that owns the form.
         /// </summary>
         private void LoadServerList()
         {
             // The empty catch covers the whole selection phase. A failure anywhere in it leaves
-            // serverComboBox and SelectedServers in whatever partly updated state they had reached, with no
-            // message shown, and execution continues with the layout phase.
+            // serverComboBox and SelectedServers in whatever partly updated state they had reached,
+            // with no message shown, and execution continues with the layout phase.
             try
             {
-                // When Servers holds no entries it is filled from ClientManager.LoadServers() first, and the
-                // selection below runs on the freshly loaded list; it is skipped only when the
-                // server still lists nothing.
+                // When Servers holds no entries it is filled from ClientManager.LoadServers()
+                // first, and the selection below runs on the freshly loaded list; it is skipped
+                // only when the server still lists nothing.
                 if (ClientManager.Instance.Servers.Count() == 0)
                 {
                     ClientManager.Instance.Servers = ClientManager.LoadServers();
                 }
                 if (ClientManager.Instance.Servers.Count() != 0)
                 {
-                    // CurrentUser.MoneyFrozen is read here as a server id, and zero means no saved choice.
-                    // The two branches below differ only in how they arrive at the id to look up;
-                    // the copy and combo steps that follow are the same in both.
+                    // CurrentUser.MoneyFrozen is read here as a server id, and zero means no saved
+                    // choice. The two branches below differ only in how they arrive at the id to
+                    // look up; the copy and combo steps that follow are the same in both.
                     int selectedServerId = ClientManager.Instance.CurrentUser.MoneyFrozen;
                     if (selectedServerId == 0)
                     {
-                        // Each entry with a positive ServerId rebuilds the combo and SelectedServers from
-                        // scratch, so after the loop both hold only the last such entry in list
-                        // order. Example: ids 0, 3, 7 in that order end with 7 selected. If no id
-                        // is positive, the combo and SelectedServers are left as they were.
-                        foreach (Config_ListServer j in ClientManager.Instance.Servers)
+                        // Each entry with a positive ServerId rebuilds the combo and
+                        // SelectedServers from scratch, so after the loop both hold only the last
+                        // such entry in list order. Example: ids 0, 3, 7 in that order end with 7
+                        // selected. If no id is positive, the combo and SelectedServers are left as
+                        // they were.
+                        foreach (Config_ListServer entry in ClientManager.Instance.Servers)
                         {
-                            if (j.ServerId > 0)
+                            if (entry.ServerId > 0)
                             {
-                                selectedServerId = j.ServerId;
-                                // Looks the entry up by id instead of using j, so when ids repeat,
-                                // the earliest entry with that id is the one copied.
+                                selectedServerId = entry.ServerId;
+                                // Looks the entry up by id instead of using the loop's entry, so
+                                // when ids repeat, the earliest entry with that id is the one
+                                // copied.
                                 Config_ListServer match = ClientManager.Instance.Servers.Where((Config_ListServer n) => n.ServerId == selectedServerId).FirstOrDefault();
                                 serverComboBox.Items.Clear();
 
-                                // SelectedServers is only cleared when it exists. The Add calls below
-                                // dereference it without a check, so a null SelectedServers throws after the
-                                // combo was already cleared, and the empty catch absorbs that
-                                // exception.
+                                // SelectedServers is only cleared when it exists. The Add calls
+                                // below dereference it without a check, so a null SelectedServers
+                                // throws after the combo was already cleared, and the empty catch
+                                // absorbs that exception.
                                 if (ClientManager.Instance.SelectedServers != null)
                                 {
                                     ClientManager.Instance.SelectedServers.Clear();
@@ -74,9 +76,10 @@ namespace GunnyClient.RALVOTO
 
                                 if (match != null)
                                 {
-                                    // A new Config_ListServer is built field by field, so SelectedServers
-                                    // receives a separate object rather than the instance stored
-                                    // in Servers. Only the eight fields copied here carry over.
+                                    // A new Config_ListServer is built field by field, so
+                                    // SelectedServers receives a separate object rather than the
+                                    // instance stored in Servers. Only the eight fields copied here
+                                    // carry over.
                                     Config_ListServer copy = new Config_ListServer();
                                     copy.ServerId = match.ServerId;
                                     copy.Name = match.Name;
@@ -134,17 +137,17 @@ namespace GunnyClient.RALVOTO
                         // When the saved id is larger than the number of entries and no entry has
                         // it, the last positive ServerId in list order is used; otherwise the saved
                         // id is used as is. Example: four entries without id 6 and a saved id of 6
-                        // give the last positive id. A saved id of 6 that an entry has, or of 3 with
-                        // four entries, is used directly.
+                        // give the last positive id. A saved id of 6 that an entry has, or of 3
+                        // with four entries, is used directly.
                         if (ClientManager.Instance.Servers.Count() < ClientManager.Instance.CurrentUser.MoneyFrozen && !ClientManager.Instance.Servers.Any((Config_ListServer n) => n.ServerId == ClientManager.Instance.CurrentUser.MoneyFrozen))
                         {
                             // The loop never stops early, so each positive id overwrites the
                             // previous one and the last one in list order remains.
-                            foreach (Config_ListServer j in ClientManager.Instance.Servers)
+                            foreach (Config_ListServer entry in ClientManager.Instance.Servers)
                             {
-                                if (j.ServerId > 0)
+                                if (entry.ServerId > 0)
                                 {
-                                    pickedServerId = j.ServerId;
+                                    pickedServerId = entry.ServerId;
                                 }
                             }
                         }
@@ -153,16 +156,16 @@ namespace GunnyClient.RALVOTO
                             pickedServerId = ClientManager.Instance.CurrentUser.MoneyFrozen;
                         }
 
-                        // When pickedServerId is absent from Servers, the else branch below copies the
-                        // first entry instead. Example: a saved id of 2 with a list holding ids 1,
-                        // 3, 5, 7 passes the count check, finds no match and selects the entry
+                        // When pickedServerId is absent from Servers, the else branch below copies
+                        // the first entry instead. Example: a saved id of 2 with a list holding ids
+                        // 1, 3, 5, 7 passes the count check, finds no match and selects the entry
                         // with id 1.
                         Config_ListServer match = ClientManager.Instance.Servers.Where((Config_ListServer n) => n.ServerId == pickedServerId).FirstOrDefault();
                         serverComboBox.Items.Clear();
 
-                        // This is the same reset as in the zero-id branch: SelectedServers is emptied before
-                        // the single copy is added, so after this method it holds at most one
-                        // entry.
+                        // This is the same reset as in the zero-id branch: SelectedServers is
+                        // emptied before the single copy is added, so after this method it holds at
+                        // most one entry.
                         if (ClientManager.Instance.SelectedServers != null)
                         {
                             ClientManager.Instance.SelectedServers.Clear();
@@ -172,8 +175,8 @@ namespace GunnyClient.RALVOTO
                         if (match != null)
                         {
                             // This is a field-by-field copy into a fresh object, the same as the
-                            // other three copy blocks. A field that must reach SelectedServers has to be
-                            // copied in all four.
+                            // other three copy blocks. A field that must reach SelectedServers has
+                            // to be copied in all four.
                             Config_ListServer copy = new Config_ListServer();
                             copy.ServerId = match.ServerId;
                             copy.Name = match.Name;
@@ -218,12 +221,12 @@ namespace GunnyClient.RALVOTO
             }
 
 
-            // The layout phase runs whether or not the selection phase completed. It reads Servers by
-            // reference, so a list just loaded by LoadServers() is laid out on the same call.
+            // The layout phase runs whether or not the selection phase completed. It reads Servers
+            // by reference, so a list just loaded by LoadServers() is laid out on the same call.
             List<Config_ListServer> servers = ClientManager.Instance.Servers;
-            // processed counts the entries already processed. It starts at zero and is incremented at
-            // the end of each pass, and it drives fromEnd, the number of entries left including the
-            // current one.
+            // processed counts the entries already processed. It starts at zero and is incremented
+            // at the end of each pass, and it drives fromEnd, the number of entries left including
+            // the current one.
             int processed = 0;
             // position is the one-based position of the current entry and picks its status icon.
             int position = 0;
@@ -259,19 +262,19 @@ namespace GunnyClient.RALVOTO
                 // server1Button down to server6Button. An entry whose key matches none of them
                 // gets no button but still advances processed and position.
                 string serverKey = StringDecoder.Decode("fŷɬ͞") + server.ServerId.ToString();
-                // fromEnd counts entries from the end of Servers: the last entry has fromEnd equal to 1, the one
-                // before it 2, and so on. Example: with five entries, the first has fromEnd = 5 - 0 = 5
-                // and the fourth has fromEnd = 5 - 3 = 2.
+                // fromEnd counts entries from the end of Servers: the last entry has fromEnd equal
+                // to 1, the one before it 2, and so on. Example: with five entries, the first has
+                // fromEnd = 5 - 0 = 5 and the fourth has fromEnd = 5 - 3 = 2.
                 int fromEnd = servers.Count - processed;
 
-                // This key belongs to server1Button. Inside each key's branch, fromEnd picks the grid
-                // cell: columns at 87 and 415 and rows at 263, 323 and 384, filled from the end of
-                // the list. Any fromEnd of 6 or more shares the last cell at (415, 384).
+                // This key belongs to server1Button. Inside each key's branch, fromEnd picks the
+                // grid cell: columns at 87 and 415 and rows at 263, 323 and 384, filled from the
+                // end of the list. Any fromEnd of 6 or more shares the last cell at (415, 384).
                 if (serverKey == StringDecoder.Decode("gŰɭ͝а"))
                 {
-                    // fromEnd == 1 is the last entry in Servers. Besides taking its grid cell, it is shown
-                    // on the featured defaultServerButton at (58, 83), and its ServerId becomes
-                    // defaultServerId.
+                    // fromEnd == 1 is the last entry in Servers. Besides taking its grid cell, it
+                    // is shown on the featured defaultServerButton at (58, 83), and its ServerId
+                    // becomes defaultServerId.
                     if ((serverKey == StringDecoder.Decode("gŰɭ͝а")) && fromEnd == 1)
                     {
                         server1Button.Location = new Point(87, 263);
@@ -286,8 +289,8 @@ namespace GunnyClient.RALVOTO
                         {
                             server1Button.Image = positionIcon;
                         }
-                        // defaultServerButton shows new_26px whether the server is offline or not; only
-                        // its text and defaultServerId depend on the entry.
+                        // defaultServerButton shows new_26px whether the server is offline or not;
+                        // only its text and defaultServerId depend on the entry.
                         defaultServerButton.Location = new Point(58, 83);
                         defaultServerButton.Visible = true;
                         defaultServerButton.Text = server.Name;
@@ -303,9 +306,9 @@ namespace GunnyClient.RALVOTO
                     }
                     else if ((serverKey == StringDecoder.Decode("gŰɭ͝а")) && fromEnd == 2)
                     {
-                        // fromEnd == 2 is the entry before the last. It fills the top right cell and the
-                        // second featured button, alternateServerButton at (386, 83), and sets
-                        // alternateServerId.
+                        // fromEnd == 2 is the entry before the last. It fills the top right cell
+                        // and the second featured button, alternateServerButton at (386, 83), and
+                        // sets alternateServerId.
                         server1Button.Location = new Point(415, 263);
                         server1Button.Visible = true;
                         server1Button.Text = server.Name;
@@ -326,8 +329,8 @@ namespace GunnyClient.RALVOTO
                         alternateServerId = server.ServerId;
                         if (server.Offline)
                         {
-                            // Unlike defaultServerButton, alternateServerButton reflects status: BaoTri when
-                            // offline, hot_icon_1_1 otherwise.
+                            // Unlike defaultServerButton, alternateServerButton reflects status:
+                            // BaoTri when offline, hot_icon_1_1 otherwise.
                             alternateServerButton.Image = Resources.BaoTri;
                         }
                         else
@@ -337,8 +340,8 @@ namespace GunnyClient.RALVOTO
                     }
                     else if ((serverKey == StringDecoder.Decode("gŰɭ͝а")) && fromEnd == 3)
                     {
-                        // The cases fromEnd == 3 to 5 only place the button in the grid; the featured
-                        // buttons are filled only by the last two entries.
+                        // The cases fromEnd == 3 to 5 only place the button in the grid; the
+                        // featured buttons are filled only by the last two entries.
                         server1Button.Location = new Point(87, 323);
                         server1Button.Visible = true;
                         server1Button.Text = server.Name;
@@ -381,8 +384,8 @@ namespace GunnyClient.RALVOTO
                     }
                     else
                     {
-                        // Reached for fromEnd of 6 or more. With more than six entries, every such entry
-                        // whose key lands on this button is moved to (415, 384), and the one
+                        // Reached for fromEnd of 6 or more. With more than six entries, every such
+                        // entry whose key lands on this button is moved to (415, 384), and the one
                         // processed last sets the final text and image.
                         server1Button.Location = new Point(415, 384);
                         server1Button.Visible = true;
@@ -399,8 +402,8 @@ namespace GunnyClient.RALVOTO
                 }
                 else if (serverKey == StringDecoder.Decode("gŰɭ͝г"))
                 {
-                    // If two entries produce this same key, the later one in Servers overwrites this
-                    // button's location, text and image, because each key maps to exactly one
+                    // If two entries produce this same key, the later one in Servers overwrites
+                    // this button's location, text and image, because each key maps to exactly one
                     // control.
                     if ((serverKey == StringDecoder.Decode("gŰɭ͝г")) && fromEnd == 1)
                     {
@@ -415,8 +418,9 @@ namespace GunnyClient.RALVOTO
                         {
                             server2Button.Image = positionIcon;
                         }
-                        // When the last entry's key lands here, server2Button and defaultServerButton
-                        // show the same name, one in the grid and one in the featured slot.
+                        // When the last entry's key lands here, server2Button and
+                        // defaultServerButton show the same name, one in the grid and one in the
+                        // featured slot.
                         defaultServerButton.Location = new Point(58, 83);
                         defaultServerButton.Visible = true;
                         defaultServerButton.Text = server.Name;
@@ -557,9 +561,9 @@ namespace GunnyClient.RALVOTO
                         {
                             server3Button.Image = positionIcon;
                         }
-                        // alternateServerButton and alternateServerId are shared by all six key branches,
-                        // so the second-to-last entry fills the same featured button whichever key
-                        // it has.
+                        // alternateServerButton and alternateServerId are shared by all six key
+                        // branches, so the second-to-last entry fills the same featured button
+                        // whichever key it has.
                         alternateServerButton.Location = new Point(386, 83);
                         alternateServerButton.Visible = true;
                         alternateServerButton.Text = server.Name;
@@ -575,9 +579,9 @@ namespace GunnyClient.RALVOTO
                     }
                     else if ((serverKey == StringDecoder.Decode("gŰɭ͝в")) && fromEnd == 3)
                     {
-                        // Example: with six entries, the second has fromEnd = 5 and sits in the left
-                        // column of the bottom row at (87, 384). The first has fromEnd = 6 and sits
-                        // beside it at (415, 384).
+                        // Example: with six entries, the second has fromEnd = 5 and sits in the
+                        // left column of the bottom row at (87, 384). The first has fromEnd = 6 and
+                        // sits beside it at (415, 384).
                         server3Button.Location = new Point(87, 323);
                         server3Button.Visible = true;
                         server3Button.Text = server.Name;
@@ -824,8 +828,8 @@ namespace GunnyClient.RALVOTO
                     }
                     else if ((serverKey == StringDecoder.Decode("gŰɭ͝д")) && fromEnd == 4)
                     {
-                        // fromEnd == 4 gives the right column of the middle row, for example the first
-                        // entry of a four-entry list.
+                        // fromEnd == 4 gives the right column of the middle row, for example the
+                        // first entry of a four-entry list.
                         server5Button.Location = new Point(415, 323);
                         server5Button.Visible = true;
                         server5Button.Text = server.Name;
@@ -967,8 +971,8 @@ namespace GunnyClient.RALVOTO
                     }
                     else
                     {
-                        // Any entry with fromEnd of 6 or more whose key maps to server6Button ends here,
-                        // so only the last such entry stays visible on this button.
+                        // Any entry with fromEnd of 6 or more whose key maps to server6Button ends
+                        // here, so only the last such entry stays visible on this button.
                         server6Button.Location = new Point(415, 384);
                         server6Button.Visible = true;
                         server6Button.Text = server.Name;
@@ -982,10 +986,10 @@ namespace GunnyClient.RALVOTO
                         }
                     }
                 }
-                // Incremented after the branches, so fromEnd for the current entry was computed from the
-                // count of entries before it. Moving it above the fromEnd calculation would give the
-                // last entry fromEnd = 0, sending it to the (415, 384) cell and leaving the featured
-                // buttons unset.
+                // Incremented after the branches, so fromEnd for the current entry was computed
+                // from the count of entries before it. Moving it above the fromEnd calculation
+                // would give the last entry fromEnd = 0, sending it to the (415, 384) cell and
+                // leaving the featured buttons unset.
                 processed++;
             }
         }
