@@ -1,6 +1,6 @@
 /*
- * Starts a fresh game-server stand-in for each test on the port that tests/App.config names, and
- * signs in through the launcher's own login form, as the program does.
+ * Starts the game-server stand-in once, on the port that tests/App.config names, gives each test
+ * fresh data on it, and signs in through the launcher's own login form, as the program does.
  */
 extern alias server;
 
@@ -31,9 +31,15 @@ namespace Tests
                 (form as PlayGame11)?.Call("StopTimers");
                 form.Dispose();
             }
-            server?.Stop();
-            server = new Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
-            server.Start(18788);
+            if (server == null)
+            {
+                server = new Server(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.json"));
+                server.Start(18788);
+            }
+            else
+            {
+                server.Reset();
+            }
             ClientManager.Instance.Servers.Clear();
             ClientManager.Instance.EndSession();
             ClientManager.Instance.PlayKey = null;

@@ -31,7 +31,8 @@ namespace GameServer
             public List<UserProfile> Characters { get; set; }
         }
 
-        private readonly Data data;
+        private readonly string dataFile;
+        private Data data;
         private readonly object sync = new object();
         private readonly Dictionary<string, DateTime> keepAlives = new Dictionary<string, DateTime>(StringComparer.OrdinalIgnoreCase);
         private HttpListener listener;
@@ -39,7 +40,8 @@ namespace GameServer
 
         public Server(string dataFile)
         {
-            data = JsonConvert.DeserializeObject<Data>(File.ReadAllText(dataFile, Encoding.UTF8));
+            this.dataFile = dataFile;
+            Reset();
         }
 
         public string BaseUrl { get; private set; }
@@ -54,9 +56,17 @@ namespace GameServer
             thread.Start();
         }
 
-        public void Stop()
+        /// <summary>
+        /// Reloads the data file and forgets the keep-alives, as a new start would, on the same
+        /// listener: under Mono, closing a listener while a request is in flight kills the process.
+        /// </summary>
+        public void Reset()
         {
-            listener?.Close();
+            lock (sync)
+            {
+                data = JsonConvert.DeserializeObject<Data>(File.ReadAllText(dataFile, Encoding.UTF8));
+                keepAlives.Clear();
+            }
         }
 
         public void SetBalance(string user, int money)
