@@ -330,7 +330,7 @@ namespace GunnyClient.RALVOTO
 
         private string FetchRemoteVersion()
         {
-            string text = null;
+            string version = null;
             using (WebClient webClient = new WebClient())
             {
                 try
@@ -342,15 +342,15 @@ namespace GunnyClient.RALVOTO
                         string page = streamReader.ReadToEnd();
                         int start = page.IndexOf(StringDecoder.Decode("੆")) + 9;
                         int end = page.LastIndexOf(StringDecoder.Decode("ળϨ"));
-                        text = page.Substring(start, end - start);
+                        version = page.Substring(start, end - start);
                     }
                 }
                 catch
                 {
-                    text = webClient.DownloadString(StringDecoder.Decode("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණண௎ෝాූ๻ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
+                    version = webClient.DownloadString(StringDecoder.Decode("ਪයඈ࠷ࠡࠂනඨ࡬෮අූ๴இ෎෩ණண௎ෝాූ๻ූ๴཯ල෴࢜஄஌ா௘ଫ஍ே෿෴ሽ෷෸෺෽࠲ࠬ௖෹ࡀ෪෍ී෺෻ําอ"));
                 }
             }
-            return text.Trim();
+            return version.Trim();
         }
 
         private void OnGameExited(object sender, EventArgs e)
