@@ -115,22 +115,6 @@ namespace GunnyClient.RALVOTO {
             } catch {
             }
         }
-        private void DeleteDirectoryTree(string path) {
-            System.IO.FileInfo[] files = new DirectoryInfo(path).GetFiles();
-            int fileIndex = 0;
-            while (fileIndex < files.Length) {
-                System.IO.FileSystemInfo file = files[fileIndex];
-                file.Delete();
-                fileIndex++;
-            }
-            var subdirectories = new DirectoryInfo(path).GetDirectories();
-            int directoryIndex = 0;
-            while (directoryIndex < subdirectories.Length) {
-                DirectoryInfo subdirectory = subdirectories[directoryIndex];
-                subdirectory.Delete(true);
-                directoryIndex++;
-            }
-        }
         public void ClearLocalData(bool clearAll = true) {
             try {
                 string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
@@ -139,13 +123,13 @@ namespace GunnyClient.RALVOTO {
                 string userFolder = appData + StringDecoder.Decode("") + formLogin.SignedInUser;
                 StartExternalProcess();
                 if (Directory.Exists(firstFolder)) {
-                    DeleteDirectoryTree(firstFolder);
+                    DeleteDirectoryContents(firstFolder);
                 }
                 if (Directory.Exists(secondFolder)) {
-                    DeleteDirectoryTree(secondFolder);
+                    DeleteDirectoryContents(secondFolder);
                 }
                 if (Directory.Exists(userFolder)) {
-                    DeleteDirectoryTree(userFolder);
+                    DeleteDirectoryContents(userFolder);
                 }
                 try {
                     File.Delete(appData + StringDecoder.Decode("") + formLogin.SignedInUser + StringDecoder.Decode(""));
